@@ -1,0 +1,9 @@
+/// <summary>
+/// Phase of a trigger contact reported to AI.
+/// </summary>
+public enum AITriggerEventType
+{
+    Enter,
+    Stay,
+    Exit
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// Whether a blinker is currently lit.
+/// </summary>
+public enum BlinkerState {
+    OFF,
+    ON
+}

@@ -1,0 +1,10 @@
+/// <summary>
+/// Turn or travel direction of a vehicle.
+/// </summary>
+public enum Direction
+{
+    LEFT,
+    RIGHT,
+    FORWARD,
+    BACKWARDS
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// Receives a notification when an engine's speed reaches zero after a stop.
+/// </summary>
+public interface EngineEventHandler
+{
+    void OnEngineStop();
+}

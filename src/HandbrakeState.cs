@@ -1,0 +1,7 @@
+/// <summary>
+/// Whether the handbrake is engaged.
+/// </summary>
+public enum HandbrakeState
+{
+    ON, OFF
+}

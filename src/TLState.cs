@@ -1,0 +1,7 @@
+/// <summary>
+/// Whether a traffic light is switched on.
+/// </summary>
+public enum TLState
+{
+    ON, OFF
+}

@@ -1,0 +1,8 @@
+/// <summary>
+/// How the tutor panel is styled.
+/// </summary>
+public enum TutorMessagePanelMode
+{
+    NORMAL,
+    WARNING
+}
