@@ -6,7 +6,7 @@ using UnityEngine;
 public class ChangeLineSensorController : MonoBehaviour {
   public bool isObligatory = false;
   public float angle = 0.0f;
-  public Direction direction = Direction.STRAIGHT;
+  public Direction direction = Direction.FORWARD;
 
   public float roadWidth = 1.8f;
 

@@ -267,7 +267,7 @@ public class GameController : MonoBehaviour
         if (!isLoaded) {
 			// If the car is moving and a stop is demanded, this call only stops it and records
 			// that; no load is queued on this call.
-			if (playerController.GetMotion () != PlayerController.Motion.STOPPED && forceToStop) {
+			if (playerController.GetMotion () != Motion.STANDING && forceToStop) {
 				playerController.ForceStop ();
 				isPlayerForcedToStop = true;
 			}

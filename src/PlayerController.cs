@@ -231,7 +231,7 @@ public class PlayerController : MonoBehaviour, TrafficLigtSwitchEventHandler, Ca
 			_OnChangeVarValueSensor (other.GetComponent<ChangeVarValueSensor> ());
 		} else if (other.CompareTag("Car") || other.CompareTag("Pedestrian") || other.CompareTag("Tram Part")) {
 			// Tram parts share the car-crash message.
-			TutorMessage msg = other.CompareTag("Pedestrian") ? TutorMessage.CAR_CRASHED_INTO_PEDESTRIAN : TutorMessage.CAR_CRASHED_INTO_CAR;
+			TutorMessage msg = other.CompareTag("Pedestrian") ? TutorMessage.MSGN_E_KILLPEDESTRIAN : TutorMessage.MSGN_E_ACCIDENT;
 			TutorController.GetTutor().PlayMessage(msg);
 			// Needed to fix bug with sudden speed increase
 			speed = 0.0f;

@@ -92,34 +92,34 @@ public class TutorMessageListDE : TutorMessageList
         // returns null.
         tutorMessageList = new string[tutorMessageCnt];
 
-        tutorMessageList[(int)TutorMessage.MSG0_HANDBRAKE] = "Mit der Taste 'H' die Handbremse ziehen.";
-        tutorMessageList[(int)TutorMessage.MSG8_CAR_CRASH] = "Du bist mit einem anderen Fahrzeug zusammengestossen!";
-        tutorMessageList[(int)TutorMessage.MSG9_CAR_CRASH] = "Die Handbremse mit der Taste 'H' ziehen.";
-        tutorMessageList[(int)TutorMessage.MSG27_SLOW_SPEED] = "Geschwindigkeit zurücknehmen!";
-        tutorMessageList[(int)TutorMessage.MSG12_BRAKE] = "Achtung, bitte bremsen!";
-        tutorMessageList[(int)TutorMessage.MSG21WARN_CIRCLE_PRIORITY] = "Bitte Kreisvortritt beachten!";
-        tutorMessageList[(int)TutorMessage.MSG22WARN_ENTRY_BLOCKED] = "Vorsicht, Durchfahrt nicht erlaubt!";
-        tutorMessageList[(int)TutorMessage.MSG28_PARKBRAKE] = "Mit Taste 'P' auf Parken stellen.";
-        tutorMessageList[(int)TutorMessage.MSG29_ZEBRASWITCH] = "Die Ampel stand auf Rot!";
-        tutorMessageList[(int)TutorMessage.MSG30_CLOSE_RIGHT_INDICATOR] = "Setze den rechten Blinker zurück!";
-        tutorMessageList[(int)TutorMessage.MSG31_BRAKE] = "Vorsicht,bitte Geschwindigkeit anpassen!";
-        tutorMessageList[(int)TutorMessage.MSGT0_MOTOR_OFF] = "Den Motor mit Taste 'S' abstellen.";
-        tutorMessageList[(int)TutorMessage.MSGT2_LAST_BRAKE] = "Mit Taste 'P' auf Parken stellen.";
-        tutorMessageList[(int)TutorMessage.MSGT4_WELLDONE] = "Gratuliere, du hast dich meisterhaft geschlagen!  Wir sehen uns dann wieder bei der nächsten Simulation!";
-        tutorMessageList[(int)TutorMessage.MSG5_RESET_RIGHT_INDICATOR] = "Setze den rechten Blinker zurück! (Taste 'Alt')";
-        tutorMessageList[(int)TutorMessage.MSGT8_MOTOR_OFF] = "Den Motor mit Taste 'S' abstellen.";
-        tutorMessageList[(int)TutorMessage.MSG13_START] = "So, jetzt kann's weitergehen. Beim der nächsten  Kreuzung links. Immer hinter der Strassenbahn her. Vortritt beachten!";
-        tutorMessageList[(int)TutorMessage.MSG16_START] = "Bei der nächsten Kreuzung fahren wir nach rechts.";
-        tutorMessageList[(int)TutorMessage.MSG17_START] = "Jetzt weiter bis zur Ampel, dann rechts.";
-        tutorMessageList[(int)TutorMessage.MSGT1_LIGHT_STOP] = "An der Ampel fahren wir wieder nach rechts. Bitte vergiss  Spiegel - und Seitenblicke nicht!";
-        tutorMessageList[(int)TutorMessage.MSG18_TRAM_STOP] = "Die Strassenbahn hält an. Du weisst ja, dass du hinter einer Strassenbahn immer zwei Meter Abstand halten musst - auch wenn sie hält.";
-        tutorMessageList[(int)TutorMessage.MSG19_START] = "Bei der nächsten Kreuzung rechts. Oh, da kommt ja eine Strassenbahn.";
-        tutorMessageList[(int)TutorMessage.MSG20_START] = "Die Strassenbahn hält nochmals an, diesmal an einer  Verkehrsinsel.Deshalb darfst du jetzt langsam vorbeifahren. Beachte den Fussgängerstreifen; die  Fussgänger haben Vortritt.";
-        tutorMessageList[(int)TutorMessage.MSG18_ROUNDABOUT] = "Gradeaus über den Kreisverkehr. Du weisst ja, dass du  beim Rausfahren den Blinker stellen musst. Wenn du in den Kreis hineinfährst, musst du das nicht anzeigen. Auch hier den Blick in den Spiegel nicht vergessen!";
-        tutorMessageList[(int)TutorMessage.MSG21_START] = "Gut gemacht! Jetzt stellen wir uns wieder auf den  Parkplatz.";
-        tutorMessageList[(int)TutorMessage.MSGN_PARKPLATZ] = "Schön dass Du wieder dabei bist. Dann kann's ja losgehen. Sicher weisst du noch, was alles zu tun ist, bevor wir fahren können. \n\nWenn du soweit bist, kannst du dich in den Verkehr einordnen.";
-        tutorMessageList[(int)TutorMessage.MSGN_DARIO_V1] = "Gut gemacht. Bei der nächsten Kreuzung nochmals rechts.";
-        tutorMessageList[(int)TutorMessage.MSGN_EMPTY] = "";
+        tutorMessageList[(int)TutorMessage.MSGN_APPLYHANDBREAK] = "Mit der Taste 'H' die Handbremse ziehen.";
+        tutorMessageList[(int)TutorMessage.MSGN_E_ACCIDENT] = "Du bist mit einem anderen Fahrzeug zusammengestossen!";
+        tutorMessageList[(int)TutorMessage.MSGN_E_APPLYHANDBREAK] = "Die Handbremse mit der Taste 'H' ziehen.";
+        tutorMessageList[(int)TutorMessage.MSGN_E_CURVESPEEDING] = "Geschwindigkeit zurücknehmen!";
+        tutorMessageList[(int)TutorMessage.MSGN_E_KILLPEDESTRIAN] = "Achtung, bitte bremsen!";
+        tutorMessageList[(int)TutorMessage.MSGN_E_KREISVORTRITT] = "Bitte Kreisvortritt beachten!";
+        tutorMessageList[(int)TutorMessage.MSGN_E_NOPASSAGE] = "Vorsicht, Durchfahrt nicht erlaubt!";
+        tutorMessageList[(int)TutorMessage.MSGN_E_PARK] = "Mit Taste 'P' auf Parken stellen.";
+        tutorMessageList[(int)TutorMessage.E_REDLIGHT] = "Die Ampel stand auf Rot!";
+        tutorMessageList[(int)TutorMessage.MSGN_E_RIGHTBLINKEROFF] = "Setze den rechten Blinker zurück!";
+        tutorMessageList[(int)TutorMessage.MSGN_E_SPEEDING] = "Vorsicht,bitte Geschwindigkeit anpassen!";
+        tutorMessageList[(int)TutorMessage.MSGN_E_STOPENGINE] = "Den Motor mit Taste 'S' abstellen.";
+        tutorMessageList[(int)TutorMessage.MSGN_PARK] = "Mit Taste 'P' auf Parken stellen.";
+        tutorMessageList[(int)TutorMessage.MSGN_PARKPLATZ] = "Gratuliere, du hast dich meisterhaft geschlagen!  Wir sehen uns dann wieder bei der nächsten Simulation!";
+        tutorMessageList[(int)TutorMessage.MSGN_RIGHTBLINKEROFF] = "Setze den rechten Blinker zurück! (Taste 'Alt')";
+        tutorMessageList[(int)TutorMessage.MSGN_STOPENGINE] = "Den Motor mit Taste 'S' abstellen.";
+        tutorMessageList[(int)TutorMessage.MSGN_SIM2_AFTER1STSTOP] = "So, jetzt kann's weitergehen. Beim der nächsten  Kreuzung links. Immer hinter der Strassenbahn her. Vortritt beachten!";
+        tutorMessageList[(int)TutorMessage.MSGN_SIM2_AFTER2NDSTOP] = "Bei der nächsten Kreuzung fahren wir nach rechts.";
+        tutorMessageList[(int)TutorMessage.MSGN_SIM2_AFTERCIRCLE] = "Jetzt weiter bis zur Ampel, dann rechts.";
+        tutorMessageList[(int)TutorMessage.MSGN_SIM2_BEFORE1STCROSS] = "An der Ampel fahren wir wieder nach rechts. Bitte vergiss  Spiegel - und Seitenblicke nicht!";
+        tutorMessageList[(int)TutorMessage.MSGN_SIM2_BEFORE1STSTOP] = "Die Strassenbahn hält an. Du weisst ja, dass du hinter einer Strassenbahn immer zwei Meter Abstand halten musst - auch wenn sie hält.";
+        tutorMessageList[(int)TutorMessage.MSGN_SIM2_BEFORE2NDCROSS] = "Bei der nächsten Kreuzung rechts. Oh, da kommt ja eine Strassenbahn.";
+        tutorMessageList[(int)TutorMessage.MSGN_SIM2_BEFORE2NDSTOP] = "Die Strassenbahn hält nochmals an, diesmal an einer  Verkehrsinsel.Deshalb darfst du jetzt langsam vorbeifahren. Beachte den Fussgängerstreifen; die  Fussgänger haben Vortritt.";
+        tutorMessageList[(int)TutorMessage.MSGN_SIM2_BEFORECIRCLE] = "Gradeaus über den Kreisverkehr. Du weisst ja, dass du  beim Rausfahren den Blinker stellen musst. Wenn du in den Kreis hineinfährst, musst du das nicht anzeigen. Auch hier den Blick in den Spiegel nicht vergessen!";
+        tutorMessageList[(int)TutorMessage.MSGN_SIM2_BEFOREPARKING] = "Gut gemacht! Jetzt stellen wir uns wieder auf den  Parkplatz.";
+        tutorMessageList[(int)TutorMessage.MSGN_SIM2_GREETING] = "Schön dass Du wieder dabei bist. Dann kann's ja losgehen. Sicher weisst du noch, was alles zu tun ist, bevor wir fahren können. \n\nWenn du soweit bist, kannst du dich in den Verkehr einordnen.";
+        tutorMessageList[(int)TutorMessage.MSGN_SIM2_TURNTOCIRCLE] = "Gut gemacht. Bei der nächsten Kreuzung nochmals rechts.";
+        tutorMessageList[(int)TutorMessage.NONE] = "";
     }
     
     // Maps sound message chunks to tutor messages
@@ -133,41 +133,40 @@ public class TutorMessageListDE : TutorMessageList
         soundMsgPartNameListList = new string[tutorMessageCnt][];
 
 
-    soundMsgPartNameListList[(int)TutorMessage.MSG0_HANDBRAKE] = new string[] { "msg23" };
-    soundMsgPartNameListList[(int)TutorMessage.MSG8_CAR_CRASH] = new string[] { "msg48" };
-    soundMsgPartNameListList[(int)TutorMessage.MSG9_CAR_CRASH] = new string[] { "msg45" };
-    soundMsgPartNameListList[(int)TutorMessage.MSG27_SLOW_SPEED] = new string[] { "msg49" };
-    soundMsgPartNameListList[(int)TutorMessage.MSG12_BRAKE] = new string[] { "msg47" };
-    soundMsgPartNameListList[(int)TutorMessage.MSG21WARN_CIRCLE_PRIORITY] = new string[] { "msg55" };
-    soundMsgPartNameListList[(int)TutorMessage.MSG22WARN_ENTRY_BLOCKED] = new string[] { "msg50" };
-    soundMsgPartNameListList[(int)TutorMessage.MSG28_PARKBRAKE] = new string[] { "msg43" };
-    soundMsgPartNameListList[(int)TutorMessage.MSG29_ZEBRASWITCH] = new string[] { "msg46" };
-    // MSG30_CLOSE_RIGHT_INDICATOR and MSG5_RESET_RIGHT_INDICATOR share one clip, so the mapping is
+    soundMsgPartNameListList[(int)TutorMessage.MSGN_APPLYHANDBREAK] = new string[] { "msg23" };
+    soundMsgPartNameListList[(int)TutorMessage.MSGN_E_ACCIDENT] = new string[] { "msg48" };
+    soundMsgPartNameListList[(int)TutorMessage.MSGN_E_APPLYHANDBREAK] = new string[] { "msg45" };
+    soundMsgPartNameListList[(int)TutorMessage.MSGN_E_CURVESPEEDING] = new string[] { "msg49" };
+    soundMsgPartNameListList[(int)TutorMessage.MSGN_E_KILLPEDESTRIAN] = new string[] { "msg47" };
+    soundMsgPartNameListList[(int)TutorMessage.MSGN_E_KREISVORTRITT] = new string[] { "msg55" };
+    soundMsgPartNameListList[(int)TutorMessage.MSGN_E_NOPASSAGE] = new string[] { "msg50" };
+    soundMsgPartNameListList[(int)TutorMessage.MSGN_E_PARK] = new string[] { "msg43" };
+    soundMsgPartNameListList[(int)TutorMessage.E_REDLIGHT] = new string[] { "msg46" };
+    // MSGN_E_RIGHTBLINKEROFF and MSGN_RIGHTBLINKEROFF share one clip, so the mapping is
     // not one-to-one despite the comment above.
-    soundMsgPartNameListList[(int)TutorMessage.MSG30_CLOSE_RIGHT_INDICATOR] = new string[] { "RIGHTBLINKEROFF" };
-    soundMsgPartNameListList[(int)TutorMessage.MSG31_BRAKE] = new string[] { "msg51" };
-    soundMsgPartNameListList[(int)TutorMessage.MSGT0_MOTOR_OFF] = new string[] { "msg44" };
-    soundMsgPartNameListList[(int)TutorMessage.MSGT2_LAST_BRAKE] = new string[] { "msg21" };
-    soundMsgPartNameListList[(int)TutorMessage.MSGT4_WELLDONE] = new string[] { "msg26" };
-    soundMsgPartNameListList[(int)TutorMessage.MSG5_RESET_RIGHT_INDICATOR] = new string[] { "RIGHTBLINKEROFF" };
-    soundMsgPartNameListList[(int)TutorMessage.MSGT8_MOTOR_OFF] = new string[] { "msg22" };
+    soundMsgPartNameListList[(int)TutorMessage.MSGN_E_RIGHTBLINKEROFF] = new string[] { "RIGHTBLINKEROFF" };
+    soundMsgPartNameListList[(int)TutorMessage.MSGN_E_SPEEDING] = new string[] { "msg51" };
+    soundMsgPartNameListList[(int)TutorMessage.MSGN_E_STOPENGINE] = new string[] { "msg44" };
+    soundMsgPartNameListList[(int)TutorMessage.MSGN_PARK] = new string[] { "msg21" };
+    // When this message's last part ends, TutorController.Update finishes the game.
+    soundMsgPartNameListList[(int)TutorMessage.MSGN_PARKPLATZ] = new string[] { "msg26" };
+    soundMsgPartNameListList[(int)TutorMessage.MSGN_RIGHTBLINKEROFF] = new string[] { "RIGHTBLINKEROFF" };
+    soundMsgPartNameListList[(int)TutorMessage.MSGN_STOPENGINE] = new string[] { "msg22" };
     // Four parts play in sequence. Update loads the next one each time the previous one stops.
-    soundMsgPartNameListList[(int)TutorMessage.MSG13_START] = new string[] { "msg06a", "msg06b", "msg06c", "msg06d" };
-    soundMsgPartNameListList[(int)TutorMessage.MSG16_START] = new string[] { "msg08a" };
-    soundMsgPartNameListList[(int)TutorMessage.MSG17_START] = new string[] { "msg10" };
-    soundMsgPartNameListList[(int)TutorMessage.MSGT1_LIGHT_STOP] = new string[] { "msg03a", "msg03b" };
-    soundMsgPartNameListList[(int)TutorMessage.MSG18_TRAM_STOP] = new string[] { "msg05a", "msg05b", "msg05c" };
-    soundMsgPartNameListList[(int)TutorMessage.MSG19_START] = new string[] { "msg04a", "msg04b" };
-    soundMsgPartNameListList[(int)TutorMessage.MSG20_START] = new string[] { "msg07a", "msg07b", "msg07c", "msg07d", "msg07e" };
-    soundMsgPartNameListList[(int)TutorMessage.MSG18_ROUNDABOUT] = new string[] { "msg09a", "msg09b", "msg09c", "msg09d" };
-    soundMsgPartNameListList[(int)TutorMessage.MSG21_START] = new string[] { "msg11a", "msg11b" };
-    // This is the message whose final part, "msg02", triggers FinishGame in
-    // TutorController.Update.
-    soundMsgPartNameListList[(int)TutorMessage.MSGN_PARKPLATZ] = new string[] { "msg01a", "msg01b", "msg01c", "msg02" };
-    soundMsgPartNameListList[(int)TutorMessage.MSGN_DARIO_V1] = new string[] { "msg08b", "msg08c" };
+    soundMsgPartNameListList[(int)TutorMessage.MSGN_SIM2_AFTER1STSTOP] = new string[] { "msg06a", "msg06b", "msg06c", "msg06d" };
+    soundMsgPartNameListList[(int)TutorMessage.MSGN_SIM2_AFTER2NDSTOP] = new string[] { "msg08a" };
+    soundMsgPartNameListList[(int)TutorMessage.MSGN_SIM2_AFTERCIRCLE] = new string[] { "msg10" };
+    soundMsgPartNameListList[(int)TutorMessage.MSGN_SIM2_BEFORE1STCROSS] = new string[] { "msg03a", "msg03b" };
+    soundMsgPartNameListList[(int)TutorMessage.MSGN_SIM2_BEFORE1STSTOP] = new string[] { "msg05a", "msg05b", "msg05c" };
+    soundMsgPartNameListList[(int)TutorMessage.MSGN_SIM2_BEFORE2NDCROSS] = new string[] { "msg04a", "msg04b" };
+    soundMsgPartNameListList[(int)TutorMessage.MSGN_SIM2_BEFORE2NDSTOP] = new string[] { "msg07a", "msg07b", "msg07c", "msg07d", "msg07e" };
+    soundMsgPartNameListList[(int)TutorMessage.MSGN_SIM2_BEFORECIRCLE] = new string[] { "msg09a", "msg09b", "msg09c", "msg09d" };
+    soundMsgPartNameListList[(int)TutorMessage.MSGN_SIM2_BEFOREPARKING] = new string[] { "msg11a", "msg11b" };
+    soundMsgPartNameListList[(int)TutorMessage.MSGN_SIM2_GREETING] = new string[] { "msg01a", "msg01b", "msg01c", "msg02" };
+    soundMsgPartNameListList[(int)TutorMessage.MSGN_SIM2_TURNTOCIRCLE] = new string[] { "msg08b", "msg08c" };
     // One part with an empty name, so StartPlaying does not return early. It loads the resource at
     // the bare tutor message path.
-    soundMsgPartNameListList[(int)TutorMessage.MSGN_EMPTY] = new string[] { "" };
+    soundMsgPartNameListList[(int)TutorMessage.NONE] = new string[] { "" };
     }
 
 }
@@ -182,104 +181,104 @@ public class TutorMessageListEN : TutorMessageList
 
         // Every enum value used with English must be assigned below, or GetTextMessage returns
         // null.
-        tutorMessageList[(int)TutorMessage.MSG0_HANDBRAKE] = "Use the “H” button to apply the handbrake.";
-        tutorMessageList[(int)TutorMessage.MSG8_CAR_CRASH] = "You have collided with another vehicle!";
-        tutorMessageList[(int)TutorMessage.MSG9_CAR_CRASH] = "Apply the handbrake with the “H” button.";
-        tutorMessageList[(int)TutorMessage.MSG27_SLOW_SPEED] = "Reduce speed!";
-        tutorMessageList[(int)TutorMessage.MSG12_BRAKE] = "Caution, please brake!";
-        tutorMessageList[(int)TutorMessage.MSG21WARN_CIRCLE_PRIORITY] = "Please observe the roundabout!";
-        tutorMessageList[(int)TutorMessage.MSG22WARN_ENTRY_BLOCKED] = "Caution, entry not allowed!";
-        tutorMessageList[(int)TutorMessage.MSG28_PARKBRAKE] = "Use the “P” button to park.";
+        tutorMessageList[(int)TutorMessage.MSGN_APPLYHANDBREAK] = "Use the “H” button to apply the handbrake.";
+        tutorMessageList[(int)TutorMessage.MSGN_E_ACCIDENT] = "You have collided with another vehicle!";
+        tutorMessageList[(int)TutorMessage.MSGN_E_APPLYHANDBREAK] = "Apply the handbrake with the “H” button.";
+        tutorMessageList[(int)TutorMessage.MSGN_E_CURVESPEEDING] = "Reduce speed!";
+        tutorMessageList[(int)TutorMessage.MSGN_E_KILLPEDESTRIAN] = "Caution, please brake!";
+        tutorMessageList[(int)TutorMessage.MSGN_E_KREISVORTRITT] = "Please observe the roundabout!";
+        tutorMessageList[(int)TutorMessage.MSGN_E_NOPASSAGE] = "Caution, entry not allowed!";
+        tutorMessageList[(int)TutorMessage.MSGN_E_PARK] = "Use the “P” button to park.";
 
-        tutorMessageList[(int)TutorMessage.MSG29_ZEBRASWITCH] =
+        tutorMessageList[(int)TutorMessage.E_REDLIGHT] =
             "The traffic light was red!";
 
-        tutorMessageList[(int)TutorMessage.MSG30_CLOSE_RIGHT_INDICATOR] =
+        tutorMessageList[(int)TutorMessage.MSGN_E_RIGHTBLINKEROFF] =
             "Turn the indicator off!";
 
-        tutorMessageList[(int)TutorMessage.MSG31_BRAKE] =
+        tutorMessageList[(int)TutorMessage.MSGN_E_SPEEDING] =
             "Caution, please reduce speed!";
 
-        tutorMessageList[(int)TutorMessage.MSGT0_MOTOR_OFF] = "Turn off the motor with the “S” button.";
-        tutorMessageList[(int)TutorMessage.MSGT2_LAST_BRAKE] = "Use the “P” button to park.";
+        tutorMessageList[(int)TutorMessage.MSGN_E_STOPENGINE] = "Turn off the motor with the “S” button.";
+        tutorMessageList[(int)TutorMessage.MSGN_PARK] = "Use the “P” button to park.";
 
-        tutorMessageList[(int)TutorMessage.MSGT4_WELLDONE] =
+        tutorMessageList[(int)TutorMessage.MSGN_PARKPLATZ] =
            "Congratulations, you have done fantastically! We will see each other at the next simulation!";
 
-        tutorMessageList[(int)TutorMessage.MSG5_RESET_RIGHT_INDICATOR] = "Turn off the right indicator! (“Alt” button) ";
-        tutorMessageList[(int)TutorMessage.MSGT8_MOTOR_OFF] = "Turn off the motor with the “S” button.";
+        tutorMessageList[(int)TutorMessage.MSGN_RIGHTBLINKEROFF] = "Turn off the right indicator! (“Alt” button) ";
+        tutorMessageList[(int)TutorMessage.MSGN_STOPENGINE] = "Turn off the motor with the “S” button.";
 
-        tutorMessageList[(int)TutorMessage.MSG13_START] =
+        tutorMessageList[(int)TutorMessage.MSGN_SIM2_AFTER1STSTOP] =
            "So, we can continue. Turn left at the next junction. Always stay behind the tram. Observe right of way!";
 
-        tutorMessageList[(int)TutorMessage.MSG16_START] =
+        tutorMessageList[(int)TutorMessage.MSGN_SIM2_AFTER2NDSTOP] =
             "At the next junction we will turn right. Before turning onto the tram line, look behind you.";
 
-        tutorMessageList[(int)TutorMessage.MSG17_START] =
+        tutorMessageList[(int)TutorMessage.MSGN_SIM2_AFTERCIRCLE] =
             "Now continue to the traffic light, then right.";
 
-        tutorMessageList[(int)TutorMessage.MSGT1_LIGHT_STOP] =
+        tutorMessageList[(int)TutorMessage.MSGN_SIM2_BEFORE1STCROSS] =
             "At the traffic light we will again turn right. Please do not forget to look in your mirrors and to the side!";
 
-        tutorMessageList[(int)TutorMessage.MSG18_TRAM_STOP] =
+        tutorMessageList[(int)TutorMessage.MSGN_SIM2_BEFORE1STSTOP] =
              "The tram has stopped. You know that you must always keep two meters distance behind trams - even if it is not moving.";
 
-        tutorMessageList[(int)TutorMessage.MSG19_START] =
+        tutorMessageList[(int)TutorMessage.MSGN_SIM2_BEFORE2NDCROSS] =
             "Turn right at the next junction. Oh, a tram is coming.";
 
-        tutorMessageList[(int)TutorMessage.MSG20_START] =
+        tutorMessageList[(int)TutorMessage.MSGN_SIM2_BEFORE2NDSTOP] =
             "The tram is stoppin again, this time at a traffic island. Therefore you may drive slowly past. Keep an eye on the pedestrians; they have priority.";
 
-        tutorMessageList[(int)TutorMessage.MSG18_ROUNDABOUT] =
+        tutorMessageList[(int)TutorMessage.MSGN_SIM2_BEFORECIRCLE] =
             "Continue straight over the roundabout. You know that you must indicate before exiting. You do not need to indicate to join a roundabout. Do not forget to use your mirrors here either!";
 
-        tutorMessageList[(int)TutorMessage.MSG21_START] =
+        tutorMessageList[(int)TutorMessage.MSGN_SIM2_BEFOREPARKING] =
            "Well done! Now we will go back to the car park.";
-        tutorMessageList[(int)TutorMessage.MSGN_PARKPLATZ] =
+        tutorMessageList[(int)TutorMessage.MSGN_SIM2_GREETING] =
             "Thanks for coming back. Let’s get going. I am sure that you know what needs to be done before we can set off. If you are ready, you can join the traffic.";
-        tutorMessageList[(int)TutorMessage.MSGN_DARIO_V1] = "Well done. Turn right at the next junction.";
-        tutorMessageList[(int)TutorMessage.MSGN_EMPTY] = "";
+        tutorMessageList[(int)TutorMessage.MSGN_SIM2_TURNTOCIRCLE] = "Well done. Turn right at the next junction.";
+        tutorMessageList[(int)TutorMessage.NONE] = "";
     }
 
     protected override void BuildSoundMsgPartNameListList()
     {
-        // English has no recordings. Every message except MSGN_EMPTY maps to an empty array, so
+        // English has no recordings. Every message except NONE maps to an empty array, so
         // its text is shown silently.
         soundMsgPartNameListList = new string[tutorMessageCnt][];
 
-        soundMsgPartNameListList[(int)TutorMessage.MSG0_HANDBRAKE] = new string[0];
-        soundMsgPartNameListList[(int)TutorMessage.MSG8_CAR_CRASH] = new string[0];
-        soundMsgPartNameListList[(int)TutorMessage.MSG9_CAR_CRASH] = new string[0];
-        soundMsgPartNameListList[(int)TutorMessage.MSG27_SLOW_SPEED] = new string[0];
-        soundMsgPartNameListList[(int)TutorMessage.MSG12_BRAKE] = new string[0];
-        soundMsgPartNameListList[(int)TutorMessage.MSG21WARN_CIRCLE_PRIORITY] = new string[0];
-        soundMsgPartNameListList[(int)TutorMessage.MSG22WARN_ENTRY_BLOCKED] = new string[0];
-        soundMsgPartNameListList[(int)TutorMessage.MSG28_PARKBRAKE] = new string[0];
-        soundMsgPartNameListList[(int)TutorMessage.MSG29_ZEBRASWITCH] = new string[0];
-        soundMsgPartNameListList[(int)TutorMessage.MSG30_CLOSE_RIGHT_INDICATOR] = new string[0];
-        soundMsgPartNameListList[(int)TutorMessage.MSG31_BRAKE] = new string[0];
-        soundMsgPartNameListList[(int)TutorMessage.MSGT0_MOTOR_OFF] = new string[0];
-        soundMsgPartNameListList[(int)TutorMessage.MSGT2_LAST_BRAKE] = new string[0];
-        soundMsgPartNameListList[(int)TutorMessage.MSGT4_WELLDONE] = new string[0];
-
-        soundMsgPartNameListList[(int)TutorMessage.MSG5_RESET_RIGHT_INDICATOR] = new string[0];
-        soundMsgPartNameListList[(int)TutorMessage.MSGT8_MOTOR_OFF] = new string[0];
-
-        soundMsgPartNameListList[(int)TutorMessage.MSG13_START] = new string[0];
-        soundMsgPartNameListList[(int)TutorMessage.MSG16_START] = new string[0];
-        soundMsgPartNameListList[(int)TutorMessage.MSG17_START] = new string[0];
-        soundMsgPartNameListList[(int)TutorMessage.MSGT1_LIGHT_STOP] = new string[0];
-        soundMsgPartNameListList[(int)TutorMessage.MSG18_TRAM_STOP] = new string[0];
-        soundMsgPartNameListList[(int)TutorMessage.MSG19_START] = new string[0];
-        soundMsgPartNameListList[(int)TutorMessage.MSG20_START] = new string[0];
-        soundMsgPartNameListList[(int)TutorMessage.MSG18_ROUNDABOUT] = new string[0];
-        soundMsgPartNameListList[(int)TutorMessage.MSG21_START] = new string[0];
+        soundMsgPartNameListList[(int)TutorMessage.MSGN_APPLYHANDBREAK] = new string[0];
+        soundMsgPartNameListList[(int)TutorMessage.MSGN_E_ACCIDENT] = new string[0];
+        soundMsgPartNameListList[(int)TutorMessage.MSGN_E_APPLYHANDBREAK] = new string[0];
+        soundMsgPartNameListList[(int)TutorMessage.MSGN_E_CURVESPEEDING] = new string[0];
+        soundMsgPartNameListList[(int)TutorMessage.MSGN_E_KILLPEDESTRIAN] = new string[0];
+        soundMsgPartNameListList[(int)TutorMessage.MSGN_E_KREISVORTRITT] = new string[0];
+        soundMsgPartNameListList[(int)TutorMessage.MSGN_E_NOPASSAGE] = new string[0];
+        soundMsgPartNameListList[(int)TutorMessage.MSGN_E_PARK] = new string[0];
+        soundMsgPartNameListList[(int)TutorMessage.E_REDLIGHT] = new string[0];
+        soundMsgPartNameListList[(int)TutorMessage.MSGN_E_RIGHTBLINKEROFF] = new string[0];
+        soundMsgPartNameListList[(int)TutorMessage.MSGN_E_SPEEDING] = new string[0];
+        soundMsgPartNameListList[(int)TutorMessage.MSGN_E_STOPENGINE] = new string[0];
+        soundMsgPartNameListList[(int)TutorMessage.MSGN_PARK] = new string[0];
         // Because this list is empty, StartPlaying never sets isPlaying for MSGN_PARKPLATZ in
         // English, so Update's FinishGame path is not reached by it.
         soundMsgPartNameListList[(int)TutorMessage.MSGN_PARKPLATZ] = new string[0];
-        soundMsgPartNameListList[(int)TutorMessage.MSGN_DARIO_V1] = new string[0];
+
+        soundMsgPartNameListList[(int)TutorMessage.MSGN_RIGHTBLINKEROFF] = new string[0];
+        soundMsgPartNameListList[(int)TutorMessage.MSGN_STOPENGINE] = new string[0];
+
+        soundMsgPartNameListList[(int)TutorMessage.MSGN_SIM2_AFTER1STSTOP] = new string[0];
+        soundMsgPartNameListList[(int)TutorMessage.MSGN_SIM2_AFTER2NDSTOP] = new string[0];
+        soundMsgPartNameListList[(int)TutorMessage.MSGN_SIM2_AFTERCIRCLE] = new string[0];
+        soundMsgPartNameListList[(int)TutorMessage.MSGN_SIM2_BEFORE1STCROSS] = new string[0];
+        soundMsgPartNameListList[(int)TutorMessage.MSGN_SIM2_BEFORE1STSTOP] = new string[0];
+        soundMsgPartNameListList[(int)TutorMessage.MSGN_SIM2_BEFORE2NDCROSS] = new string[0];
+        soundMsgPartNameListList[(int)TutorMessage.MSGN_SIM2_BEFORE2NDSTOP] = new string[0];
+        soundMsgPartNameListList[(int)TutorMessage.MSGN_SIM2_BEFORECIRCLE] = new string[0];
+        soundMsgPartNameListList[(int)TutorMessage.MSGN_SIM2_BEFOREPARKING] = new string[0];
+        soundMsgPartNameListList[(int)TutorMessage.MSGN_SIM2_GREETING] = new string[0];
+        soundMsgPartNameListList[(int)TutorMessage.MSGN_SIM2_TURNTOCIRCLE] = new string[0];
         // Kept as one empty-named part, the same as the German table, so StartPlaying treats
-        // MSGN_EMPTY the same in both languages.
-        soundMsgPartNameListList[(int)TutorMessage.MSGN_EMPTY] = new string[] { "" };
+        // NONE the same in both languages.
+        soundMsgPartNameListList[(int)TutorMessage.NONE] = new string[] { "" };
     }
 }
