@@ -45,11 +45,13 @@ namespace UnityEngine
         {
             get
             {
-                float r02 = 2f * (x * z + y * w), r12 = 2f * (y * z - x * w), r22 = 1f - 2f * (x * x + y * y);
-                float r10 = 2f * (x * y + z * w), r11 = 1f - 2f * (x * x + z * z);
-                float r00 = 1f - 2f * (y * y + z * z), r20 = 2f * (x * z - y * w);
-                double ex = Math.Asin(Mathf.Clamp(-r12, -1f, 1f)), ey, ez;
-                if (Math.Abs(r12) < 0.99999f)
+                double qx = x, qy = y, qz = z, qw = w;
+                double r02 = 2 * (qx * qz + qy * qw), r12 = 2 * (qy * qz - qx * qw), r22 = 1 - 2 * (qx * qx + qy * qy);
+                double r10 = 2 * (qx * qy + qz * qw), r11 = 1 - 2 * (qx * qx + qz * qz);
+                double r00 = 1 - 2 * (qy * qy + qz * qz), r20 = 2 * (qx * qz - qy * qw);
+                double cosX = Math.Sqrt(r10 * r10 + r11 * r11);
+                double ex = Math.Atan2(-r12, cosX), ey, ez;
+                if (cosX > 1e-6)
                 {
                     ey = Math.Atan2(r02, r22);
                     ez = Math.Atan2(r10, r11);
@@ -71,7 +73,7 @@ namespace UnityEngine
             {
                 degrees += 360f;
             }
-            return degrees >= 360f ? 0f : degrees;
+            return degrees >= 360f || degrees == 0f ? 0f : degrees;
         }
 
         internal static Quaternion Inverse(Quaternion q)
