@@ -223,6 +223,51 @@ public class GameController : MonoBehaviour
     void Update()
     {
         HandleKeyPressEvents();
+
+        // One scene at a time: the next load or unload starts once the last one is done, and
+        // loading comes before unloading.
+        if (asyncOperation == null || asyncOperation.isDone) {
+            if (!isSceneLoaded) {
+                if (loadedSceneNameIdx == -1)
+                    loadTime = Time.time;
+
+                // sceneNameList holds the scenes loaded so far; those are skipped.
+                do
+                    ++ loadedSceneNameIdx;
+                while (loadedSceneNameIdx < loadSceneNameList.Length && sceneNameList.Contains(loadSceneNameList[loadedSceneNameIdx]));
+
+                if (loadedSceneNameIdx < loadSceneNameList.Length) {
+                    progressSlider.value = (float)loadedSceneNameIdx / loadSceneNameList.Length;
+                    sceneNameList.Add(loadSceneNameList[loadedSceneNameIdx]);
+                    asyncOperation = SceneManager.LoadSceneAsync(loadSceneNameList[loadedSceneNameIdx], LoadSceneMode.Additive);
+                }
+                else {
+                    progressSlider.value = 1f;
+                    sceneLoadMessagePanel.enabled = false;
+                    isSceneLoaded = true;
+
+                    if (debug)
+                        Debug.Log("Scenes loaded in " + (Time.time - loadTime) + " s");
+                }
+            }
+            else if (!isSceneUnloaded) {
+                do
+                    ++ unloadedSceneNameIdx;
+                while (unloadedSceneNameIdx < unloadSceneNameList.Length && !sceneNameList.Contains(unloadSceneNameList[unloadedSceneNameIdx]));
+
+                if (unloadedSceneNameIdx < unloadSceneNameList.Length) {
+                    sceneNameList.Remove(unloadSceneNameList[unloadedSceneNameIdx]);
+                    asyncOperation = SceneManager.UnloadSceneAsync(unloadSceneNameList[unloadedSceneNameIdx]);
+                }
+                else
+                    isSceneUnloaded = true;
+            }
+        }
+
+        if (isPlayerForcedToStop && isSceneLoaded && playerController.GetMotion() == Motion.STANDING) {
+            playerController.EnableMovingAfterForcedStop();
+            isPlayerForcedToStop = false;
+        }
     }
 
     public void FinishGame()
@@ -265,23 +310,22 @@ public class GameController : MonoBehaviour
         }
 
         if (!isLoaded) {
-			// If the car is moving and a stop is demanded, this call only stops it and records
-			// that; no load is queued on this call.
+			// If the car is moving and a stop is demanded, it is stopped as well; Update releases
+			// it once it stands and the load is done.
 			if (playerController.GetMotion () != Motion.STANDING && forceToStop) {
 				playerController.ForceStop ();
 				isPlayerForcedToStop = true;
 			}
-			else {
-				isSceneLoaded = false;
 
-				loadedSceneNameIdx = -1;
+			isSceneLoaded = false;
 
-				loadSceneNameList = sceneToLoadListList [placeIdx];
+			loadedSceneNameIdx = -1;
 
-				// Progress starts at zero and the load panel is shown before loading begins.
-				progressSlider.value = 0f;
-				sceneLoadMessagePanel.enabled = true;
-			}
+			loadSceneNameList = sceneToLoadListList [placeIdx];
+
+			// Progress starts at zero and the load panel is shown before loading begins.
+			progressSlider.value = 0f;
+			sceneLoadMessagePanel.enabled = true;
         }
     }
 
