@@ -50,10 +50,11 @@ public class GaugesController : MonoBehaviour
 			}
 		}
 		
-		// starting lasts one frame: that frame skips the needle update, then starting is cleared.
+		// While starting, the needles sweep out and back instead of following the engine force;
+		// AnimateStarting clears starting when the sweep ends.
 		if (starting)
 		{
-			starting = false;
+			AnimateStarting();
 		}
 		else
 		{
