@@ -7,14 +7,14 @@ public class RearViewMirrorCameraController : MonoBehaviour
     protected Camera cam;
 
     /// <summary>
-    /// Rebuilds the projection every frame before culling so the horizontal mirror is applied once
-    /// to a fresh matrix instead of compounding.
+    /// Rebuilds the projection every frame before culling so the horizontal mirror and the oblique
+    /// offsets are applied once to a fresh matrix instead of compounding.
     /// </summary>
     void OnPreCull()
     {
         cam.ResetWorldToCameraMatrix();
         cam.ResetProjectionMatrix();
-        cam.projectionMatrix = cam.projectionMatrix * Matrix4x4.Scale(new Vector3(-1, 1, 1));
+        SetObliquenessAndMirror(horizontalOblique, verticalOblique);
     }
 
     void OnPreRender()
