@@ -740,8 +740,11 @@ public class PlayerController : MonoBehaviour, TrafficLigtSwitchEventHandler, Ca
 			if (targetAngle == 90 || targetAngle == -90 || targetAngle == 270) {
 				y = targetY;
 				x = transform.position.x;
+			} else if (targetAngle == 0 || targetAngle == 180 || targetAngle == 360) {
+				x = targetX;
+				y = transform.position.z;
 			} else {
-				float k = (float)Mathf.Tan (targetAngle * Mathf.PI / 180);
+				float k = (float)Mathf.Tan ((90 - targetAngle) * Mathf.PI / 180);
 				float b = targetY - k * targetX;
 				x = transform.position.x;
 				y = k * x + b;
