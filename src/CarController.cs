@@ -1110,12 +1110,12 @@ public class CarController : MonoBehaviour, Car, TrafficLigtSwitchEventHandler
             }
             else
             {
-                // This snap uses tan(targetAngle), while CalcTurnParams uses tan(90° − angle) for
-                // the same heading.
+                // For a compass heading tan(targetAngle) is the target line's dx/dz, so the car
+                // keeps its z and x is put on the line.
                 float k1 = Mathf.Tan(targetAngle * Mathf.Deg2Rad);
-                float b1 = targetY - k1 * targetX;
-                x = transform.position.x;
-                y = k1 * x + b1;
+                float b1 = targetX - k1 * targetY;
+                y = transform.position.z;
+                x = k1 * y + b1;
             }
             transform.position = new Vector3(x, transform.position.y, y);
             transform.rotation = Quaternion.Euler(new Vector3(0, targetAngle, 0));
@@ -1411,9 +1411,9 @@ public class CarController : MonoBehaviour, Car, TrafficLigtSwitchEventHandler
 
         frontCar = car;
 
-        // Slowing for the new front car happens only if it runs with a lower force limit than this
-        // car.
-        if (car.GetCurrentEngineForceLimit() < currentEngineForceLimit)
+        // Slowing for the new front car happens only if there is one (the lane's list hands null
+        // when the front car leaves) and it runs with a lower force limit than this car.
+        if (car != null && car.GetCurrentEngineForceLimit() < currentEngineForceLimit)
         {
             roadSituation = RoadSituation.APPROACHING_FRONT_CAR;
         }

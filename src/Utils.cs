@@ -76,7 +76,7 @@ public class Utils
             if (alpha2 == 180)
                 return(0);
             else if (alpha2 > 0 && alpha2 < 180)
-                return(180 - alpha2);
+                return(alpha2 - 180);
             else
                 return(alpha2 - alpha1);
         }
@@ -84,9 +84,9 @@ public class Utils
         if (alpha1 > -180 && alpha1 < -90) {
             if (alpha2 > 0 && alpha2 < 90) {
                 if (alpha2 - alpha1 <= 180)
-                    return(alpha1 - alpha2);
+                    return(alpha2 - alpha1);
                 else
-                    return(360 + alpha1 - alpha2);
+                    return(alpha2 - alpha1 - 360);
             } else if (alpha2 >= 90 && alpha2 <= 180)
                 return(alpha2 - alpha1 - 360);
             else

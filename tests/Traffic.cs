@@ -1,0 +1,45 @@
+using UnityEngine;
+
+/// <summary>
+/// Traffic scenes: the lesson's objects with the learner parked off the roads, AI cars with their
+/// lamps, and tagged trigger sensors.
+/// </summary>
+public abstract class Traffic : Lesson
+{
+    protected readonly Material lampOn = Mat("Lamp On"), lampOff = Mat("Lamp Off");
+
+    protected PlayerController Scene()
+    {
+        return Learner(new Vector3(-500f, 0f, -500f));
+    }
+
+    /// <summary>
+    /// An AI car tagged Car with a trigger box 4.6 long, heading in degrees (0 along +z).
+    /// </summary>
+    protected CarController Car(Vector3 position, float heading = 0f, params object[] fields)
+    {
+        GameObject obj = Object("Car", "Car", position);
+        obj.transform.rotation = Quaternion.Euler(0f, heading, 0f);
+        Box(obj, new Vector3(1.8f, 1.5f, 4.6f), true);
+        CarController car = Add<CarController>(obj, fields);
+        foreach (string lamp in new[] { "lightStop", "lightTurnLeftFront", "lightTurnLeftBack", "lightTurnRightFront", "lightTurnRightBack" })
+        {
+            Host.Set(car, lamp, Object(lamp, parent: obj.transform).AddComponent<Renderer>());
+        }
+        car.materialLightsOn = lampOn;
+        car.materialLightsOff = lampOff;
+        return car;
+    }
+
+    protected static GameObject Sensor(string tag, Vector3 position, Vector3 size)
+    {
+        GameObject obj = Object(tag, tag, position);
+        Box(obj, size, true);
+        return obj;
+    }
+
+    protected bool Lit(Renderer lamp)
+    {
+        return lamp.shared[0] == lampOn;
+    }
+}
