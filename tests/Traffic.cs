@@ -8,6 +8,12 @@ public abstract class Traffic : Lesson
 {
     protected readonly Material lampOn = Mat("Lamp On"), lampOff = Mat("Lamp Off");
 
+    public override void Dispose()
+    {
+        Random.generator = new System.Random();
+        base.Dispose();
+    }
+
     protected PlayerController Scene()
     {
         return Learner(new Vector3(-500f, 0f, -500f));
