@@ -48,4 +48,27 @@ public abstract class Traffic : Lesson
     {
         return lamp.shared[0] == lampOn;
     }
+
+    /// <summary>
+    /// Gives the car a turn direction as a turn sensor does, with the turn point far ahead.
+    /// </summary>
+    protected static void Heading(CarController car, string side)
+    {
+        Vector3 far = car.transform.position + car.GetForward() * 1000f;
+        Add<TurnSensorController>(Sensor("TurnSensor", car.transform.position, new Vector3(2f, 2f, 2f)), "ignoringPossible", false,
+            side + "TurnPossible", true, side + "TurnAngle", car.transform.eulerAngles.y + (side == "left" ? -90f : 90f), side + "TurnX", far.x, side + "TurnY", far.z);
+    }
+
+    protected static TCAreaSensorController Area(Vector3 center, Vector3 size, RoadDirection direction, CrossroadController junction = null)
+    {
+        return Add<TCAreaSensorController>(Sensor("Untagged", center, size), "roadDirection", direction, "crossroadController", junction);
+    }
+
+    protected static void RunUntil(System.Func<bool> done)
+    {
+        for (int i = 0; i == 0 || i < 3600 && !done(); i++)
+        {
+            Host.Run(1);
+        }
+    }
 }
