@@ -1350,14 +1350,14 @@ public class CarController : MonoBehaviour, Car, TrafficLigtSwitchEventHandler
                 }
             case RoadDirection.LEFT:
                 {
-                    trafficLightStopPoint = new Vector3(frontCarStopPoint.x - 40f - frontCarLength,
+                    trafficLightStopPoint = new Vector3(frontCarStopPoint.x + 40f + frontCarLength,
                     frontCarStopPoint.y,
                     frontCarStopPoint.z);
                     break;
                 }
             case RoadDirection.RIGTH:
                 {
-                    trafficLightStopPoint = new Vector3(frontCarStopPoint.x + 40f + frontCarLength,
+                    trafficLightStopPoint = new Vector3(frontCarStopPoint.x - 40f - frontCarLength,
                     frontCarStopPoint.y,
                     frontCarStopPoint.z);
                     break;

@@ -31,25 +31,30 @@ public class CarControllerTests : Traffic
         Assert.Empty(Host.Errors);
     }
 
-    [Fact]
-    public void CarStoppedByPointHoldsTheCarBehindShortOfIt()
+    [Theory]
+    [InlineData(RoadDirection.UP, 0f)]
+    [InlineData(RoadDirection.DOWN, 180f)]
+    [InlineData(RoadDirection.LEFT, 270f)]
+    [InlineData(RoadDirection.RIGTH, 90f)]
+    public void CarStoppedByPointHoldsTheCarBehindShortOfIt(RoadDirection direction, float heading)
     {
         Scene();
+        Quaternion road = Quaternion.Euler(0f, heading, 0f);
         CarController lead = null, next = null;
         Host.Build(() =>
         {
-            Add<TCAreaSensorController>(Sensor("Untagged", new Vector3(0f, 0f, 100f), new Vector3(4f, 2f, 200f)), "roadDirection", RoadDirection.UP);
-            lead = Car(new Vector3(0f, 0f, 30f));
-            next = Car(new Vector3(0f, 0f, 5f));
+            Area(road * new Vector3(0f, 0f, 100f), road * new Vector3(4f, 2f, 200f), direction);
+            lead = Car(road * new Vector3(0f, 0f, 30f), heading);
+            next = Car(road * new Vector3(0f, 0f, 5f), heading);
         });
         Host.Run(1);
-        lead.StopByPoint(new Vector3(0f, 0f, 120f));
+        lead.StopByPoint(road * new Vector3(0f, 0f, 120f));
         Host.Run(1800);
 
         Assert.Equal(Motion.STANDING, lead.motion);
-        Assert.Equal(120f, lead.transform.position.z + 2.3f, 0);
+        Assert.Equal(120f, Vector3.Dot(lead.GetPosition(), lead.GetForward()) + 2.3f, 0);
         Assert.Equal(Motion.STANDING, next.motion);
-        Assert.Equal(120f - 44.6f, next.transform.position.z + 2.3f, 0);
+        Assert.Equal(120f - 44.6f, Vector3.Dot(next.GetPosition(), next.GetForward()) + 2.3f, 0);
         Assert.Empty(Host.Errors);
     }
 
