@@ -76,7 +76,7 @@ public class Utils
             if (alpha2 == 180)
                 return(0);
             else if (alpha2 > 0 && alpha2 < 180)
-                return(180 - alpha2);
+                return(alpha2 - 180);
             else
                 return(alpha2 - alpha1);
         }
