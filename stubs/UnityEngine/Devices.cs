@@ -201,7 +201,7 @@ namespace UnityEngine
     {
         internal bool playing;
 
-        public string name { get; internal set; }
+        internal string name;
         public float time { get; set; }
         public float length { get; internal set; }
         public float speed { get; set; } = 1f;

@@ -229,7 +229,7 @@ namespace UnityEngine
             return default(T);
         }
 
-        public T[] GetComponents<T>()
+        internal T[] GetComponents<T>()
         {
             List<T> found = new List<T>();
             foreach (Component component in componentList)
@@ -242,7 +242,7 @@ namespace UnityEngine
             return found.ToArray();
         }
 
-        public T[] GetComponentsInChildren<T>(bool includeInactive)
+        internal T[] GetComponentsInChildren<T>(bool includeInactive)
         {
             List<T> found = new List<T>();
             CollectInChildren(found, includeInactive);
@@ -397,13 +397,13 @@ namespace UnityEngine
             set { localRotationValue = parentTransform == null ? value : Quaternion.Inverse(parentTransform.rotation) * value; }
         }
 
-        public Vector3 localPosition
+        internal Vector3 localPosition
         {
             get { return localPositionValue; }
             set { localPositionValue = value; }
         }
 
-        public Quaternion localRotation
+        internal Quaternion localRotation
         {
             get { return localRotationValue; }
             set { localRotationValue = value; }
@@ -412,12 +412,11 @@ namespace UnityEngine
         public Vector3 eulerAngles
         {
             get { return rotation.eulerAngles; }
-            set { rotation = Quaternion.Euler(value); }
         }
 
         public Vector3 forward { get { return rotation * Vector3.forward; } }
 
-        public Transform parent
+        internal Transform parent
         {
             get { return parentTransform; }
             set { SetParent(value, true); }

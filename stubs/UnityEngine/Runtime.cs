@@ -114,8 +114,6 @@ namespace UnityEngine
         internal Action work;
 
         public bool isDone { get; internal set; }
-
-        public float progress { get { return isDone ? 1f : 0f; } }
     }
 
     /// <summary>

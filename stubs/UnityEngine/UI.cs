@@ -52,7 +52,7 @@ namespace UnityEngine.UI
             }
         }
 
-        public List<OptionData> options { get; set; } = new List<OptionData>();
+        public List<OptionData> options { get; } = new List<OptionData>();
 
         public int value { get; set; }
     }

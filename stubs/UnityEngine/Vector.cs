@@ -60,7 +60,7 @@ namespace UnityEngine
             }
         }
 
-        public static float Dot(Vector3 a, Vector3 b)
+        internal static float Dot(Vector3 a, Vector3 b)
         {
             return a.x * b.x + a.y * b.y + a.z * b.z;
         }
@@ -129,26 +129,26 @@ namespace UnityEngine
     /// </summary>
     public struct Bounds
     {
-        public Vector3 center;
-        public Vector3 extents;
+        internal Vector3 center;
+        internal Vector3 extents;
 
-        public Bounds(Vector3 center, Vector3 size)
+        internal Bounds(Vector3 center, Vector3 size)
         {
             this.center = center;
             extents = size * 0.5f;
         }
 
         public Vector3 size { get { return extents * 2f; } }
-        public Vector3 min { get { return center - extents; } }
-        public Vector3 max { get { return center + extents; } }
+        internal Vector3 min { get { return center - extents; } }
+        internal Vector3 max { get { return center + extents; } }
 
-        public bool Intersects(Bounds other)
+        internal bool Intersects(Bounds other)
         {
             Vector3 a0 = min, a1 = max, b0 = other.min, b1 = other.max;
             return a0.x <= b1.x && a1.x >= b0.x && a0.y <= b1.y && a1.y >= b0.y && a0.z <= b1.z && a1.z >= b0.z;
         }
 
-        public bool Contains(Vector3 point)
+        internal bool Contains(Vector3 point)
         {
             Vector3 a0 = min, a1 = max;
             return a0.x <= point.x && point.x <= a1.x && a0.y <= point.y && point.y <= a1.y && a0.z <= point.z && point.z <= a1.z;
