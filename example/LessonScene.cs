@@ -12,6 +12,7 @@ static class LessonScene
     internal static PlayerController player;
     internal static Renderer gearLamp, leftBlinker, rightBlinker, engineLamp, handbrakeLamp, arrow;
     internal static Renderer[] lenses;
+    internal static Transform arrowTransform;
     internal static Material blinkerOn, lampOn;
     internal static GameObject helpPanel, scoreUI;
     internal static TutorMessagePanelController tutorPanel;
@@ -70,8 +71,8 @@ static class LessonScene
             "stateOnMat", lampOn, "stateOffMat", lampOff, "isOn", true, "logEvent", true, "switchOnEvent", ScoreEvent.APPLYHANDBRAKE, "switchOffEvent", ScoreEvent.RELEASE_HANDBRAKE);
         handbrakeLamp.material = lampOn;
         engineLamp.material = lampOff;
-        Add<ArrowIndicatorController>(Object("Arrow", parent: car.transform), "carTransform", car.transform, "renderer", arrow = Lamp("Arrow Lamp", car),
-            "forwardMaterial", Mat("forward"), "leftTurnMaterial", Mat("left"), "rightturnMaterial", Mat("right"));
+        arrowTransform = Add<ArrowIndicatorController>(Object("Arrow", parent: car.transform), "carTransform", car.transform, "renderer", arrow = Lamp("Arrow Lamp", car),
+            "forwardMaterial", Mat("forward"), "leftTurnMaterial", Mat("left"), "rightturnMaterial", Mat("right")).transform;
         Text info = Object("Info Panel").AddComponent<Text>();
         Add<GaugesController>(Object("Gauges", parent: car.transform), "infoPanel", info, "playerController", player,
             "tachometerIndex", Object("Tachometer Needle", parent: car.transform), "speedometerIndex", Object("Speedometer Needle", parent: car.transform));

@@ -85,7 +85,10 @@ static class Program
         }
         if (LessonScene.arrow.enabled)
         {
-            lamps.Add("arrow " + LessonScene.arrow.shared[0].source.name);
+            // Braking shows the forward material turned round: its x axis points against the car's heading.
+            string arrow = LessonScene.arrow.shared[0].source.name;
+            bool turnedRound = Vector3.Angle(LessonScene.arrowTransform.rotation * new Vector3(1f, 0f, 0f), player.transform.forward) > 90f;
+            lamps.Add("arrow " + (arrow == "forward" && turnedRound ? "brake" : arrow));
         }
         string light = "";
         foreach (Renderer lens in LessonScene.lenses)

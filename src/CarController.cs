@@ -1461,6 +1461,11 @@ public class CarController : MonoBehaviour, Car, TrafficLigtSwitchEventHandler
         maxEngineForce = DEFAULT_MAX_ENGINE_FORCE;
         motion = Motion.ACCELERATING;
         movement = Movement.STRAIGHT;
+
+        if (rearCar != null)
+        {
+            rearCar.OnFrontCarAccelerate();
+        }
     }
 
 

@@ -212,6 +212,11 @@ public class ScorePanelController : MonoBehaviour
 		{
 			seitenstrasse2CheckGroup[l].sprite = (scoreList[l] ? checkMarkSprite : crossMarkSprite);
 		}
+		scoreList = ScoreEventLogger.logger.GetScoreList(ScoreEventSequenceType.Seitenstrasse3);
+		for (int o = 0; o < scoreList.Length; o++)
+		{
+			seitenstrasse3CheckGroup[o].sprite = (scoreList[o] ? checkMarkSprite : crossMarkSprite);
+		}
 		scoreList = ScoreEventLogger.logger.GetScoreList(ScoreEventSequenceType.Kreuzung1);
 		for (int m = 0; m < scoreList.Length; m++)
 		{

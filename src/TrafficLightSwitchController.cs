@@ -99,11 +99,13 @@ public class TrafficLightSwitchController : MonoBehaviour
     }
 
     /// <summary>
-    /// Every entering collider rewrites isActive, true only for the player. Leaving never changes
-    /// it.
+    /// The player's entry sets isActive. Other colliders and leaving never change it.
     /// </summary>
     private void OnTriggerEnter(Collider other) {
-        isActive = other.CompareTag("Player");
+        if(other.CompareTag("Player"))
+        {
+            isActive = true;
+        }
         
     }
 

@@ -8,12 +8,15 @@ public class ScorePanelControllerTests : Lesson
     public void EscapeShowsACheckPerStepPlacedForTheLanguageAndReturnHidesIt()
     {
         Learner(Vector3.zero, Route(Sequence(ScoreEventSequenceType.Start,
-            new[] { ScoreEvent.START_ENGINE, ScoreEvent.PASS_BY_CRITICAL_POINT, ScoreEvent.RELEASE_HANDBRAKE })));
+            new[] { ScoreEvent.START_ENGINE, ScoreEvent.PASS_BY_CRITICAL_POINT, ScoreEvent.RELEASE_HANDBRAKE }),
+            Sequence(ScoreEventSequenceType.Seitenstrasse3, new[] { ScoreEvent.ACCELERATE, ScoreEvent.PRESS_BRAKE })));
         ScorePanelController scores = ScorePanel();
         Host.Run(1);
         GameController game = GameController.GetGameController();
         GameObject ui = scores.transform.Find("UI").gameObject;
         ScoreEventLogger.logger.Log(ScoreEvent.START_ENGINE);
+        ScoreEventLogger.logger.currentEventSequenceType = ScoreEventSequenceType.Seitenstrasse3;
+        ScoreEventLogger.logger.Log(ScoreEvent.PRESS_BRAKE);
         Host.Run(1, "F6");
 
         Host.Run(1, "Escape");
@@ -23,6 +26,9 @@ public class ScorePanelControllerTests : Lesson
         Assert.Same(Get(scores, "checkMarkSprite"), checks[0].sprite);
         Assert.Same(Get(scores, "crossMarkSprite"), checks[1].sprite);
         Assert.Equal(Vector3.up, ((RectTransform)checks[1].transform).anchoredPosition3D);
+        Image[] seitenstrasse3 = (Image[])Get(scores, "seitenstrasse3CheckGroup");
+        Assert.Same(Get(scores, "crossMarkSprite"), seitenstrasse3[0].sprite);
+        Assert.Same(Get(scores, "checkMarkSprite"), seitenstrasse3[1].sprite);
         Host.Run(1, "Return");
         Assert.False(game.IsGamePaused());
         Assert.False(ui.activeSelf);

@@ -30,13 +30,14 @@ public class TCrossoradControllerTests : Traffic
     public void TurnersWaitForTheMainRoadAndGoOneAtATimeMainRoadFirst()
     {
         Scene();
-        CarController passing = null, mainLeft = null, right = null;
+        CarController passing = null, mainLeft = null, right = null, queued = null;
         Host.Build(() =>
         {
             Junction();
             passing = Car(new Vector3(-100f, 0f, -1.8f), 90f);
             Heading(mainLeft = Car(new Vector3(45f, 0f, 1.8f), 270f), "left");
             Heading(right = Car(new Vector3(1.8f, 0f, -45f)), "right");
+            Heading(queued = Car(new Vector3(1.8f, 0f, -80f)), "right");
         });
         RunUntil(() => !main1.GetCarList().Contains(passing));
         Assert.Equal(Motion.STANDING, mainLeft.motion);
@@ -50,8 +51,10 @@ public class TCrossoradControllerTests : Traffic
         Assert.Equal(Motion.ACCELERATING, mainLeft.motion);
         RunUntil(() => !main2.GetCarList().Contains(mainLeft));
         Assert.Equal(Motion.STANDING, right.motion);
+        Assert.True(queued.transform.position.z < -32f);
         Host.Run(125);
         Assert.Equal(Motion.ACCELERATING, right.motion);
+        Assert.Equal(Motion.ACCELERATING, queued.motion);
         Assert.Empty(Host.Errors);
     }
 

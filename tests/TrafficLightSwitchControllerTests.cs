@@ -41,7 +41,9 @@ public class TrafficLightSwitchControllerTests : Traffic
         Host.Run(240);
         Assert.Equal(1, cycle.stepNum);
         player.transform.position = Vector3.zero;
-        Host.Run(115);
+        Host.Run(1);
+        Box(Object("AI Car", "Car"), new Vector3(2f, 2f, 4f), false);
+        Host.Run(114);
         Assert.Equal(1, cycle.stepNum);
         Host.Run(10);
         Assert.Equal(2, cycle.stepNum);
