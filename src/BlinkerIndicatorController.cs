@@ -145,8 +145,7 @@ public class BlinkerIndicatorController : MonoBehaviour
 		
 		state = BlinkerState.ON;
 		
-		// Blink runs later in the same Update, and with the timer at BLINK_PERIOD it flips the
-		// freshly lit lamp on that frame.
-		timeSinceLastBlink = BLINK_PERIOD;
+		// The freshly lit lamp stays lit for a whole period before Blink first flips it.
+		timeSinceLastBlink = 0f;
 	}
 }

@@ -349,10 +349,11 @@ public class CarController : MonoBehaviour, Car, TrafficLigtSwitchEventHandler
                 float cardDist = Vector2.Distance(new Vector2(transform.position.x, transform.position.z),
                     new Vector2(turnParameters.x, turnParameters.y));
                 // A growing distance means the turn point was passed before the start window was
-                // hit, so the turn is dropped instead of being made late.
+                // hit, so the turn is dropped, and its lamps switched off, instead of being made late.
                 if (cardDist > prevTurnDist) // расстояние возрастает!
                 {
                     mustTurn = false; // пропускаем поворот
+                    StopTurnLampBlinking();
                 }
                 else if (cardDist > turnParameters.startTurnDist - TURN_DIST_DEVIATION &&
                    cardDist < turnParameters.startTurnDist + TURN_DIST_DEVIATION)
@@ -452,9 +453,8 @@ public class CarController : MonoBehaviour, Car, TrafficLigtSwitchEventHandler
         float distToTrafficLight = Vector3.Distance(transform.position, trafficLightStopPoint) - carLength / 2;
         // Constant deceleration that brings speed to zero over distToTrafficLight, from v² =
         // 2·a·d: speed 10 over 25 units gives mg = 100 / 50 = 2 per second. When the car is
-        // already at or past the stop point, distToTrafficLight is zero or negative and mg is
-        // infinite or negative.
-        mg = speed * speed / (2 * distToTrafficLight);
+        // already at or past the stop point, mg is infinite and the car stops at once.
+        mg = distToTrafficLight > 0 ? speed * speed / (2 * distToTrafficLight) : Mathf.Infinity;
     }
 
 
@@ -571,9 +571,10 @@ public class CarController : MonoBehaviour, Car, TrafficLigtSwitchEventHandler
             finalDirection = changeLineParameters.angle;
             roadWidth = changeLineParameters.roadWidth;
             alpha = CHANGE_LINE_INITIAL_ALPHA;
-            // For a lane offset w made of two equal opposite arcs of angle α, r = w /
-            // (tan(α/2)·sin α). With w = 3.5 and α = 20°, r ≈ 3.5 / (0.176·0.342) ≈ 58, and each
-            // arc is about 20.3 long.
+            // Each of the two equal opposite arcs of angle α shifts the car r·tan(α/2)·sin α
+            // sideways, so r = w / (tan(α/2)·sin α) shifts it w per arc and 2·w in all (the
+            // sensor's default 1.8 is half a lane). With w = 1.8 and α = 20°, r ≈ 30, and each arc
+            // is about 10.4 long.
             radius = roadWidth / (Mathf.Tan(alpha * Mathf.Deg2Rad / 2) *
                                    Mathf.Sin(alpha * Mathf.Deg2Rad));
             stepCnt = 2;
@@ -967,7 +968,8 @@ public class CarController : MonoBehaviour, Car, TrafficLigtSwitchEventHandler
                     // speed was.
                     speed -= mg * Time.deltaTime;
 
-                    if (speed < 0)
+                    // A car told to stop while standing stands at once.
+                    if (speed <= 0)
                     {
                         speed = 0;
                         currentEngineForce = 0;

@@ -158,8 +158,8 @@ public class Engine : ScriptableObject
             speed -= mg * Time.deltaTime;
 
             // Speed is clamped to zero, so it never goes negative; the stop is announced once,
-            // because the status becomes STILL.
-            if (speed < 0)
+            // because the status becomes STILL. A vehicle told to stop while standing stops at once.
+            if (speed <= 0)
             {
                 speed = 0;
                 currentForce = 0;

@@ -9,6 +9,7 @@ public class EventSensorController : MonoBehaviour {
   private ScoreEvent scoreEvent;
   [SerializeField]
   public string triggerEnityTag = string.Empty;
+  private Coroutine waitingForParking;
 
   /// <summary>
   /// Events are logged only when this sensor's sequence is the active one.
@@ -18,11 +19,11 @@ public class EventSensorController : MonoBehaviour {
       if (ScoreEventLogger.logger.currentEventSequenceType == eventSequenceType) {
         ScoreEventLogger.logger.Log(scoreEvent);
       }
-    }
 
-    // WARN special situation in Parking sequence
-    if (scoreEvent == ScoreEvent.WAIT_FOR_PARKING && eventSequenceType == ScoreEventSequenceType.Parkieren) {
-      StartCoroutine(WaitForParking());
+      // WARN special situation in Parking sequence: one poll at a time
+      if (scoreEvent == ScoreEvent.WAIT_FOR_PARKING && eventSequenceType == ScoreEventSequenceType.Parkieren && waitingForParking == null) {
+        waitingForParking = StartCoroutine(WaitForParking());
+      }
     }
   }
 
@@ -48,7 +49,7 @@ public class EventSensorController : MonoBehaviour {
         // Delay lets the final message play before the game ends.
         yield return new WaitForSeconds(12);
         GameController.GetGameController().FinishGame();
-        break;
+        yield break;
       }
 
       // If none of the parking events have changed then show the message for the first missing one
@@ -77,6 +78,7 @@ public class EventSensorController : MonoBehaviour {
       }
       yield return new WaitForSeconds(5);
     }
+    waitingForParking = null;
   }
 
   /// <summary>

@@ -70,7 +70,7 @@ public class PedestrianController : MonoBehaviour
 	}
 
 	private void Walk() {
-		if (CheckTrafficLight()) {
+		if (wayPointIdx >= 0 && CheckTrafficLight()) {
 			nav.speed = walkingSpeed;
 			// Advances once within stopping distance and wraps after the last waypoint, so the
 			// route loops.

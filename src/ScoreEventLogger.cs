@@ -117,6 +117,7 @@ public class ScoreEventLogger {
          }
          if (currentScoreList[i] == false) {
            lastAllowedScoreEventIdx = i;
+           break;
          }
        }
      }
@@ -159,7 +160,7 @@ public class ScoreEventLogger {
              firstCheckEventIdx = i;
              lastCheckEventIdx = currentScoreList.Length - 1;
              for (int j=i; j < currentScoreList.Length; j++) {
-               if (eventSequence[i] == ScoreEvent.PASS_BY_CRITICAL_POINT && currentScoreList[j] == false) {
+               if (eventSequence[j] == ScoreEvent.PASS_BY_CRITICAL_POINT && currentScoreList[j] == false) {
                  lastCheckEventIdx = j;
                  break;
                }

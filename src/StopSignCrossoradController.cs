@@ -3,7 +3,8 @@ using System.Collections.Generic;
 
 /// <summary>
 /// Holds computer cars that reach the junction trigger, then releases them one group at a time,
-/// PASSING_CAR_WAIT_DURATION seconds after a car reports it has left.
+/// PASSING_CAR_WAIT_DURATION seconds after a car reports it has left, or after a stop-road car
+/// stops while no release is pending.
 /// </summary>
 public class StopSignCrossoradController : CrossroadController
 {
@@ -33,7 +34,8 @@ public class StopSignCrossoradController : CrossroadController
     protected List<Car> priorityRoadWaitingCarsList;
     protected List<Car> stopRoadWaitingCarsList;
     /// <summary>
-    /// Set by OnCarLeft and cleared by Update. Nothing is released again until another car leaves.
+    /// Set by OnCarLeft or OnCarStop and cleared by Update. Nothing is released again until
+    /// another car leaves or stops.
     /// </summary>
     protected bool waitingForPassingCar;
     protected float waitingTimer;
@@ -57,8 +59,8 @@ public class StopSignCrossoradController : CrossroadController
             {
                 waitingTimer = 0.0f;
                 waitingForPassingCar = false;
-                // Only one release happens per car that left. Cars still queued afterwards wait
-                // for the next OnCarLeft.
+                // Only one release happens per car that left or stopped. Cars still queued
+                // afterwards wait for the next OnCarLeft.
                 StartNextWaitingCar();
             }
         }
@@ -158,9 +160,17 @@ public class StopSignCrossoradController : CrossroadController
     }
 
 
+    /// <summary>
+    /// A stop-road car that stops with no priority-road car waiting and no release pending is
+    /// released after the same delay, so a car alone at the junction does not wait forever.
+    /// </summary>
     public override void OnCarStop(Car car)
     {
-        
+        if (stopRoadWaitingCarsList.Contains(car) && priorityRoadWaitingCarsList.Count == 0 && !waitingForPassingCar)
+        {
+            waitingForPassingCar = true;
+            waitingTimer = 0.0f;
+        }
     }
 
 

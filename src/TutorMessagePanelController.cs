@@ -51,12 +51,12 @@ public class TutorMessagePanelController : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Mode is left unchanged, so after a warning the hidden label still toggles its enabled flag
-	/// every half second.
+	/// Back to normal mode, so a hidden warning label stops blinking.
 	/// </summary>
 	public void Hide()
 	{
 		backgroundImage.enabled = false;
+		mode = TutorMessagePanelMode.NORMAL;
 		warningImage.enabled = false;
 		warningMessageText.enabled = false;
 		warningText.enabled = false;

@@ -28,6 +28,15 @@ public class CarControllerTests : Traffic
         Assert.Equal(Motion.STANDING, car.motion);
         Assert.True(Lit(car.lightStop));
         Assert.Equal(80f, car.transform.position.z + 2.3f, 0);
+
+        car.StopByPoint(new Vector3(0f, 0f, 100f));
+        Host.Run(1);
+        Assert.Equal(Motion.STANDING, car.motion);
+        car.StartMoving();
+        Host.Run(120);
+        car.StopByPoint(car.transform.position);
+        Host.Run(2);
+        Assert.Equal(Motion.STANDING, car.motion);
         Assert.Empty(Host.Errors);
     }
 

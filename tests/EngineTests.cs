@@ -41,6 +41,11 @@ public class EngineTests : Lesson
         Assert.Equal(Engine.EngineStatus.STILL, engine.Status);
         Assert.Equal(stopZ, tram.transform.position.z, 0);
         Assert.Equal(1, ear.heard);
+
+        engine.StopAt(new Vector2(0f, stopZ + 10f));
+        Host.Run(1);
+        Assert.Equal(Engine.EngineStatus.STILL, engine.Status);
+        Assert.Equal(2, ear.heard);
         Assert.Empty(Host.Errors);
     }
 }

@@ -31,7 +31,11 @@ public class EventSensorControllerTests : Lesson
         Host.Run(1);
         TutorController tutor = TutorController.GetTutor();
 
-        Host.Run(301);
+        Host.Run(150);
+        player.transform.position = new Vector3(0f, 0f, 30f);
+        Host.Run(1);
+        player.transform.position = new Vector3(0f, 0f, 20f);
+        Host.Run(150);
         Assert.Equal(TutorMessage.MSGN_PARK, tutor.GetCurrentMessage());
         tutor.PlayMessage(TutorMessage.NONE);
         Host.Run(300);

@@ -24,11 +24,12 @@ public class PedestrianControllerTests : Lesson
     [Fact]
     public void PedestrianWalksItsWayPointsInALoop()
     {
-        PedestrianController pedestrian = null;
+        PedestrianController pedestrian = null, standing = null;
         Host.Build(() =>
         {
             Game();
             pedestrian = Pedestrian(Vector3.zero, new Vector3(0f, 0f, 4f), new Vector3(4f, 0f, 4f), new Vector3(4f, 0f, 0f));
+            standing = Pedestrian(new Vector3(-5f, 0f, 0f));
         });
         List<int> targets = new List<int>();
         for (int i = 0; i < 420; i++)
@@ -44,6 +45,7 @@ public class PedestrianControllerTests : Lesson
         Assert.Equal(new[] { 0, 1, 2, 0 }, targets);
         Assert.True(Walking(pedestrian));
         Assert.InRange(pedestrian.transform.position.x, 0f, 3f);
+        Assert.False(Walking(standing));
         Assert.Empty(Host.Errors);
     }
 

@@ -57,18 +57,18 @@ public class ScoreEventLoggerTests : Lesson
     public void StepCountsOnlyInTheWindowTheCriticalPointLeavesOpen()
     {
         Learner(Vector3.zero, Sequence(ScoreEventSequenceType.Start,
-            new[] { ScoreEvent.START_ENGINE, ScoreEvent.PASS_BY_CRITICAL_POINT, ScoreEvent.ACCELERATE }, null,
-            new[] { TutorMessage.NONE, TutorMessage.MSGN_SIM2_AFTERCIRCLE, TutorMessage.NONE }));
+            new[] { ScoreEvent.START_ENGINE, ScoreEvent.PASS_BY_CRITICAL_POINT, ScoreEvent.ACCELERATE, ScoreEvent.PASS_BY_CRITICAL_POINT, ScoreEvent.PRESS_BRAKE }, null,
+            new[] { TutorMessage.NONE, TutorMessage.MSGN_SIM2_AFTERCIRCLE, TutorMessage.NONE, TutorMessage.NONE, TutorMessage.NONE }));
         Host.Run(1);
         ScoreEventLogger logger = ScoreEventLogger.logger;
 
         logger.Log(ScoreEvent.ACCELERATE);
-        Assert.Equal(new[] { false, false }, logger.GetScoreList(ScoreEventSequenceType.Start));
+        Assert.Equal(new[] { false, false, false }, logger.GetScoreList(ScoreEventSequenceType.Start));
         logger.Log(ScoreEvent.PASS_BY_CRITICAL_POINT);
         Assert.Equal(TutorMessage.MSGN_SIM2_AFTERCIRCLE, TutorController.GetTutor().GetCurrentMessage());
         logger.Log(ScoreEvent.START_ENGINE);
         logger.Log(ScoreEvent.ACCELERATE);
-        Assert.Equal(new[] { false, true }, logger.GetScoreList(ScoreEventSequenceType.Start));
+        Assert.Equal(new[] { false, true, false }, logger.GetScoreList(ScoreEventSequenceType.Start));
         Assert.Empty(Host.Errors);
     }
 }

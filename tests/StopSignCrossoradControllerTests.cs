@@ -69,9 +69,7 @@ public class StopSignCrossoradControllerTests : Traffic
                 Heading(car2, turn2);
             }
         });
-        Host.Run(660);
-        junction.OnCarLeft(null);
-        Host.Run(125);
+        Host.Run(785);
 
         Assert.Equal(goes1, car1.motion == Motion.ACCELERATING);
         Assert.Equal(goes2, car2.motion == Motion.ACCELERATING);

@@ -45,6 +45,11 @@ public class TutorControllerTests : Lesson
         tutor.PlayMessage(TutorMessage.NONE);
         Assert.False(((Behaviour)Get(panel, "backgroundImage")).enabled);
         Assert.False(panel.messageText.enabled);
+
+        tutor.PlayErrorMessage(TutorMessage.E_REDLIGHT);
+        tutor.PlayMessage(TutorMessage.NONE);
+        Host.Run(40);
+        Assert.False(panel.warningText.enabled);
         Assert.Empty(Host.Errors);
     }
 
