@@ -4,7 +4,7 @@ using System.Collections.Generic;
 /// <summary>
 /// Holds computer cars that reach the junction trigger, then releases them one group at a time,
 /// PASSING_CAR_WAIT_DURATION seconds after a car reports it has left, or after a stop-road car
-/// stops while no release is pending.
+/// stops while the priority roads are empty and no release is pending.
 /// </summary>
 public class StopSignCrossoradController : CrossroadController
 {
@@ -161,12 +161,13 @@ public class StopSignCrossoradController : CrossroadController
 
 
     /// <summary>
-    /// A stop-road car that stops with no priority-road car waiting and no release pending is
+    /// A stop-road car that stops with no car on either priority road and no release pending is
     /// released after the same delay, so a car alone at the junction does not wait forever.
     /// </summary>
     public override void OnCarStop(Car car)
     {
-        if (stopRoadWaitingCarsList.Contains(car) && priorityRoadWaitingCarsList.Count == 0 && !waitingForPassingCar)
+        if (stopRoadWaitingCarsList.Contains(car) && priorityRoadWaitingCarsList.Count == 0 && !waitingForPassingCar &&
+            priorityRoad1.GetCarList().IsEmpty() && priorityRoad2.GetCarList().IsEmpty())
         {
             waitingForPassingCar = true;
             waitingTimer = 0.0f;

@@ -51,6 +51,31 @@ public class StopSignCrossoradControllerTests : Traffic
         Assert.Empty(Host.Errors);
     }
 
+    [Fact]
+    public void AStopRoadCarWaitsForAnApproachingPriorityRoadCar()
+    {
+        Scene();
+        CarController passing = null, stopped = null;
+        Host.Build(() =>
+        {
+            Junction();
+            passing = Car(new Vector3(-140f, 0f, -1.8f), 90f);
+            stopped = Car(new Vector3(1.8f, 0f, -45f));
+        });
+        RunUntil(() => stopped.motion == Motion.STANDING);
+        Host.Run(125);
+        Assert.Equal(Motion.STANDING, stopped.motion);
+        Assert.True(passing.transform.position.x < -20f);
+
+        RunUntil(() => !priority1.GetCarList().Contains(passing));
+        Assert.Equal(Motion.STANDING, stopped.motion);
+        Host.Run(110);
+        Assert.Equal(Motion.STANDING, stopped.motion);
+        Host.Run(15);
+        Assert.Equal(Motion.ACCELERATING, stopped.motion);
+        Assert.Empty(Host.Errors);
+    }
+
     [Theory]
     [InlineData("left", "left", true, false)]
     [InlineData("left", "right", false, true)]
