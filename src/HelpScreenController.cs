@@ -86,17 +86,17 @@ public class HelpScreenController : MonoBehaviour
 
 	public void ShowWeiterButton()
 	{
-		weiterButton.SetActive(value: true);
+		weiterButton.SetActive(true);
 	}
 
 	public void HideLoadingSign()
 	{
-		loadingSignImage.SetActive(value: false);
+		loadingSignImage.SetActive(false);
 	}
 
 	public void ShowLoadingSign()
 	{
-		loadingSignImage.SetActive(value: true);
+		loadingSignImage.SetActive(true);
 	}
 
 	protected void HandleKeyPressEvents()
@@ -114,8 +114,7 @@ public class HelpScreenController : MonoBehaviour
 		{
 			return;
 		}
-		Language[] array = (Language[])Enum.GetValues(typeof(Language));
-		foreach (Language language in array)
+		foreach (Language language in Enum.GetValues(typeof(Language)))
 		{
 			// A language key alone doesn't change Config; CheckLanguageChange just re-reads it, so
 			// this only refreshes when Config already differs.
@@ -133,7 +132,7 @@ public class HelpScreenController : MonoBehaviour
 		{
 			gameController.ResumeGame();
 			isShown = false;
-			helpScreenPanel.SetActive(value: false);
+			helpScreenPanel.SetActive(false);
 			if (playGreetingMessage)
 			{
 				playGreetingMessage = false;
@@ -156,7 +155,7 @@ public class HelpScreenController : MonoBehaviour
 			gameController.PauseGame();
 			CheckLanguageChange();
 			isShown = true;
-			helpScreenPanel.SetActive(value: true);
+			helpScreenPanel.SetActive(true);
 		}
 	}
 

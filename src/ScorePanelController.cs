@@ -82,7 +82,7 @@ public class ScorePanelController : MonoBehaviour
 		// well.
 		checkboxPositionControllerList = GetComponentsInChildren<UIElementPositionController>(true);
 		gameController = GameObject.FindWithTag("GameController").GetComponent<GameController>();
-		ui = base.transform.Find("UI").gameObject;
+		ui = transform.Find("UI").gameObject;
 	}
 
 	private void Update()
@@ -118,8 +118,7 @@ public class ScorePanelController : MonoBehaviour
 		{
 			return;
 		}
-		Language[] array = (Language[])Enum.GetValues(typeof(Language));
-		foreach (Language language in array)
+		foreach (Language language in Enum.GetValues(typeof(Language)))
 		{
 			if (Input.GetKeyDown(Config.langSelectionKeyList[(int)language]) && currentLanguage != language)
 			{
@@ -131,7 +130,7 @@ public class ScorePanelController : MonoBehaviour
 
 	public void DisableWeiterButton()
 	{
-		weiterButton.SetActive(value: false);
+		weiterButton.SetActive(false);
 		isWeiterButtonActive = false;
 	}
 
@@ -141,7 +140,7 @@ public class ScorePanelController : MonoBehaviour
 		{
 			gameController.ResumeGame();
 			isShown = false;
-			ui.SetActive(value: false);
+			ui.SetActive(false);
 		}
 	}
 
@@ -163,7 +162,7 @@ public class ScorePanelController : MonoBehaviour
 			// Marks are rebuilt each time the panel opens, from the logger's current state.
 			UpdateCheckmarks();
 			isShown = true;
-			ui.SetActive(value: true);
+			ui.SetActive(true);
 		}
 	}
 
@@ -179,8 +178,7 @@ public class ScorePanelController : MonoBehaviour
 
 	protected void RepositionCheckboxes()
 	{
-		UIElementPositionController[] array = checkboxPositionControllerList;
-		foreach (UIElementPositionController positionController in array)
+		foreach (UIElementPositionController positionController in checkboxPositionControllerList)
 		{
 			// Each checkbox moves to the position stored for this language index, since label
 			// lengths differ by language.
@@ -198,59 +196,59 @@ public class ScorePanelController : MonoBehaviour
 			startCheckGroup[i].sprite = (scoreList[i] ? checkMarkSprite : crossMarkSprite);
 		}
 		scoreList = ScoreEventLogger.logger.GetScoreList(ScoreEventSequenceType.ErsteAmpel);
-		for (int j = 0; j < scoreList.Length; j++)
+		for (int i = 0; i < scoreList.Length; i++)
 		{
-			ersteAmpelCheckGroup[j].sprite = (scoreList[j] ? checkMarkSprite : crossMarkSprite);
+			ersteAmpelCheckGroup[i].sprite = (scoreList[i] ? checkMarkSprite : crossMarkSprite);
 		}
 		scoreList = ScoreEventLogger.logger.GetScoreList(ScoreEventSequenceType.Seitenstrasse1);
-		for (int k = 0; k < scoreList.Length; k++)
+		for (int i = 0; i < scoreList.Length; i++)
 		{
-			seitenstrasse1CheckGroup[k].sprite = (scoreList[k] ? checkMarkSprite : crossMarkSprite);
+			seitenstrasse1CheckGroup[i].sprite = (scoreList[i] ? checkMarkSprite : crossMarkSprite);
 		}
 		scoreList = ScoreEventLogger.logger.GetScoreList(ScoreEventSequenceType.Seitenstrasse2);
-		for (int l = 0; l < scoreList.Length; l++)
+		for (int i = 0; i < scoreList.Length; i++)
 		{
-			seitenstrasse2CheckGroup[l].sprite = (scoreList[l] ? checkMarkSprite : crossMarkSprite);
+			seitenstrasse2CheckGroup[i].sprite = (scoreList[i] ? checkMarkSprite : crossMarkSprite);
 		}
 		scoreList = ScoreEventLogger.logger.GetScoreList(ScoreEventSequenceType.Seitenstrasse3);
-		for (int o = 0; o < scoreList.Length; o++)
+		for (int i = 0; i < scoreList.Length; i++)
 		{
-			seitenstrasse3CheckGroup[o].sprite = (scoreList[o] ? checkMarkSprite : crossMarkSprite);
+			seitenstrasse3CheckGroup[i].sprite = (scoreList[i] ? checkMarkSprite : crossMarkSprite);
 		}
 		scoreList = ScoreEventLogger.logger.GetScoreList(ScoreEventSequenceType.Kreuzung1);
-		for (int m = 0; m < scoreList.Length; m++)
+		for (int i = 0; i < scoreList.Length; i++)
 		{
-			kreuzung1CheckGroup[m].sprite = (scoreList[m] ? checkMarkSprite : crossMarkSprite);
+			kreuzung1CheckGroup[i].sprite = (scoreList[i] ? checkMarkSprite : crossMarkSprite);
 		}
 		scoreList = ScoreEventLogger.logger.GetScoreList(ScoreEventSequenceType.Kreuzung2);
-		for (int n = 0; n < scoreList.Length; n++)
+		for (int i = 0; i < scoreList.Length; i++)
 		{
-			kreuzung2CheckGroup[n].sprite = (scoreList[n] ? checkMarkSprite : crossMarkSprite);
+			kreuzung2CheckGroup[i].sprite = (scoreList[i] ? checkMarkSprite : crossMarkSprite);
 		}
 		scoreList = ScoreEventLogger.logger.GetScoreList(ScoreEventSequenceType.Seitenstrasse4);
-		for (int p = 0; p < scoreList.Length; p++)
+		for (int i = 0; i < scoreList.Length; i++)
 		{
-			seitenstrasse4CheckGroup[p].sprite = (scoreList[p] ? checkMarkSprite : crossMarkSprite);
+			seitenstrasse4CheckGroup[i].sprite = (scoreList[i] ? checkMarkSprite : crossMarkSprite);
 		}
 		scoreList = ScoreEventLogger.logger.GetScoreList(ScoreEventSequenceType.Kreisvortritt);
-		for (int q = 0; q < scoreList.Length; q++)
+		for (int i = 0; i < scoreList.Length; i++)
 		{
-			kreisvortrittCheckGroup[q].sprite = (scoreList[q] ? checkMarkSprite : crossMarkSprite);
+			kreisvortrittCheckGroup[i].sprite = (scoreList[i] ? checkMarkSprite : crossMarkSprite);
 		}
 		scoreList = ScoreEventLogger.logger.GetScoreList(ScoreEventSequenceType.Seitenstrasse5);
-		for (int r = 0; r < scoreList.Length; r++)
+		for (int i = 0; i < scoreList.Length; i++)
 		{
-			seitenstrasse5CheckGroup[r].sprite = (scoreList[r] ? checkMarkSprite : crossMarkSprite);
+			seitenstrasse5CheckGroup[i].sprite = (scoreList[i] ? checkMarkSprite : crossMarkSprite);
 		}
 		scoreList = ScoreEventLogger.logger.GetScoreList(ScoreEventSequenceType.ZweiteAmpel);
-		for (int s = 0; s < scoreList.Length; s++)
+		for (int i = 0; i < scoreList.Length; i++)
 		{
-			zweiteAmpelCheckGroup[s].sprite = (scoreList[s] ? checkMarkSprite : crossMarkSprite);
+			zweiteAmpelCheckGroup[i].sprite = (scoreList[i] ? checkMarkSprite : crossMarkSprite);
 		}
 		scoreList = ScoreEventLogger.logger.GetScoreList(ScoreEventSequenceType.Parkieren);
-		for (int t = 0; t < scoreList.Length; t++)
+		for (int i = 0; i < scoreList.Length; i++)
 		{
-			parkierenCheckGroup[t].sprite = (scoreList[t] ? checkMarkSprite : crossMarkSprite);
+			parkierenCheckGroup[i].sprite = (scoreList[i] ? checkMarkSprite : crossMarkSprite);
 		}
 	}
 }
