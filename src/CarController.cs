@@ -861,7 +861,7 @@ public class CarController : MonoBehaviour, Car, TrafficLigtSwitchEventHandler
                     float dist = Vector3.Distance(transform.position, trafficLightStopPoint) - carLength / 2;
                     // The stop is planned from 30 units out, so the braking rate computed in
                     // CalcStoppingParams stays moderate.
-                    if (dist <= 30f)
+                    if (dist <= Config.CAR_BEGIN_STOP_DIST)
                     {
                         roadSituation = RoadSituation.IDLE;
                         BeginStopping();
@@ -1347,19 +1347,19 @@ public class CarController : MonoBehaviour, Car, TrafficLigtSwitchEventHandler
                     // that car, and each road direction decides which axis and sign mark behind.
                     trafficLightStopPoint = new Vector3(frontCarStopPoint.x,
                     frontCarStopPoint.y,
-                    frontCarStopPoint.z + 40f + frontCarLength);
+                    frontCarStopPoint.z + Config.CARS_MIN_DIST + frontCarLength);
                     break;
                 }
             case RoadDirection.LEFT:
                 {
-                    trafficLightStopPoint = new Vector3(frontCarStopPoint.x + 40f + frontCarLength,
+                    trafficLightStopPoint = new Vector3(frontCarStopPoint.x + Config.CARS_MIN_DIST + frontCarLength,
                     frontCarStopPoint.y,
                     frontCarStopPoint.z);
                     break;
                 }
             case RoadDirection.RIGTH:
                 {
-                    trafficLightStopPoint = new Vector3(frontCarStopPoint.x - 40f - frontCarLength,
+                    trafficLightStopPoint = new Vector3(frontCarStopPoint.x - Config.CARS_MIN_DIST - frontCarLength,
                     frontCarStopPoint.y,
                     frontCarStopPoint.z);
                     break;
@@ -1368,7 +1368,7 @@ public class CarController : MonoBehaviour, Car, TrafficLigtSwitchEventHandler
                 {
                     trafficLightStopPoint = new Vector3(frontCarStopPoint.x,
                     frontCarStopPoint.y,
-                    frontCarStopPoint.z - 40f - frontCarLength);
+                    frontCarStopPoint.z - Config.CARS_MIN_DIST - frontCarLength);
                     break;
                 }
         }
@@ -1377,7 +1377,7 @@ public class CarController : MonoBehaviour, Car, TrafficLigtSwitchEventHandler
         carLength / 2;
         // Within 30 units braking starts now. Farther out, Move starts it once the car reaches
         // that distance.
-        if (dist <= 30f)
+        if (dist <= Config.CAR_BEGIN_STOP_DIST)
         {
             BeginStopping();
         }

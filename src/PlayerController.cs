@@ -125,8 +125,8 @@ public class PlayerController : MonoBehaviour, TrafficLigtSwitchEventHandler, Ca
 	protected float prevTurnDist = -1.0f;
 
 	// Maximal engine force and its value before a forced stop
-	protected float maxEngineForce = 5.0f;
-	protected float prevMaxEngineForce = 5.0f;
+	protected float maxEngineForce = DEFAULT_MAX_ENGINE_FORCE;
+	protected float prevMaxEngineForce = DEFAULT_MAX_ENGINE_FORCE;
 
 	// Needed to decide when to turn, should be compared to prevTurnDist on each Update() iteration
 	protected float turnDist = -1.0f;

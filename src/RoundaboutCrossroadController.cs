@@ -38,7 +38,7 @@ public class RoundaboutCrossroadController : MonoBehaviour {
     if (pendingCarListList[roadIdx].Count == 0) {
       return roadStopPoint[roadIdx];
     }
-    float distance = pendingCarListList[roadIdx].Count * 44.6f;
+    float distance = pendingCarListList[roadIdx].Count * (Config.CARS_MIN_DIST + Config.CAR_AVERAGE_LENGTH);
     Vector3 stopPoint;
     switch (roadIdx) {
       // Roads 0 to 3 are fixed to these axes; only four roads are supported.

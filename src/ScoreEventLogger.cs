@@ -94,8 +94,8 @@ public class ScoreEventLogger {
 
    // Log score event
    public void Log(ScoreEvent scoreEvent) {
-     // The default sequence type means no sequence is active, so events are ignored.
-     if (_currentEventSequenceType == default(ScoreEventSequenceType)) {
+     // None means no sequence is active, so events are ignored.
+     if (_currentEventSequenceType == ScoreEventSequenceType.None) {
        return;
      }
      // The game controller is notified of every event before any checks, even ones that score

@@ -80,7 +80,7 @@ public class StopSignCrossoradController : CrossroadController
                 // Only the first car on priority road 2 is checked. A left turner from road 1 is
                 // held only if that car is within 100 units of road 2's stop point.
                 Car priorityRoad2Car = priorityRoad2.GetCarList().GetCarAt(0);
-                if ( Vector3.Distance(priorityRoad2Car.GetPosition(), priorityRoad2StopPoint) < 100.0f )
+                if ( Vector3.Distance(priorityRoad2Car.GetPosition(), priorityRoad2StopPoint) < Config.CAR_FAR_FROM_CROSSROAD )
                 {
                     car.StopByPoint(priorityRoad1StopPoint);
                     priorityRoadWaitingCarsList.Add(car);

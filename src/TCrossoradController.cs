@@ -172,7 +172,7 @@ public class TCrossoradController : CrossroadController
         {
             // Distance is compared against main road 1's own stop point. A first car 120 units
             // away counts as no car, even if a car behind it is nearer.
-            if (Vector3.Distance(mainRoad1.GetCarList().GetCarAt(0).GetPosition(), mainRoad1StopPoint) < 100.0f)
+            if (Vector3.Distance(mainRoad1.GetCarList().GetCarAt(0).GetPosition(), mainRoad1StopPoint) < Config.CAR_FAR_FROM_CROSSROAD)
             {
                 if (debug)
                 {
@@ -205,7 +205,7 @@ public class TCrossoradController : CrossroadController
     {
         if (mainRoad2.GetCarList().Count() > 0)
         {
-            if (Vector3.Distance(mainRoad2.GetCarList().GetCarAt(0).GetPosition(), mainRoad2StopPoint) < 100.0f)
+            if (Vector3.Distance(mainRoad2.GetCarList().GetCarAt(0).GetPosition(), mainRoad2StopPoint) < Config.CAR_FAR_FROM_CROSSROAD)
             {
                 if (debug)
                 {
@@ -244,7 +244,7 @@ public class TCrossoradController : CrossroadController
             Debug.Log(name + " CheckForMainRoad1CarGoingStraight(). " + car.GetName() + " goes " + car.GetTurnDirection());
             if (car.GetTurnDirection() == Direction.FORWARD)
             {
-                if (Vector3.Distance(car.GetPosition(), mainRoad1StopPoint) < 100.0f)
+                if (Vector3.Distance(car.GetPosition(), mainRoad1StopPoint) < Config.CAR_FAR_FROM_CROSSROAD)
                 {
                     if (debug)
                     {

@@ -72,9 +72,8 @@ public class TutorMessagePanelController : MonoBehaviour
 		if (mode == TutorMessagePanelMode.WARNING)
 		{
 			timeSinceLastBlink += Time.deltaTime;
-			// The literal matches blinkPeriod; with 0.5 s the label is visible 0.5 s, then hidden
-			// 0.5 s.
-			if (timeSinceLastBlink >= 0.5f)
+			// With 0.5 s the label is visible 0.5 s, then hidden 0.5 s.
+			if (timeSinceLastBlink >= blinkPeriod)
 			{
 				timeSinceLastBlink = 0f;
 				warningText.enabled = !warningText.enabled;
