@@ -98,8 +98,7 @@ public class CarList {
   public void RemoveCar(Car car) {
     int idx = -1;
     for (int i=0; i < carList.Count; i++) {
-      // Compares references, skipping Unity's overloaded equality.
-      if ((object)carList[i] == (object)car) {
+      if (carList[i] == car) {
         idx = i;
         break;
       }

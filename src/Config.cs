@@ -81,22 +81,15 @@ public class Config
         if (!Enum.IsDefined(typeof(Language), languageValue))
             return;
 
-        ConfigData config = new ConfigData();
-        config.language = (Language)languageValue;
-
-        Config.language = config.language;
+        Config.language = (Language)languageValue;
     }
 
     public static void Save()
     {
-        ConfigData configData = new ConfigData();
-
-        configData.language = Config.language;
-
         FileStream file = File.Create(Application.persistentDataPath + "/" + Config.DATA_FILE_NAME);
         BinaryWriter writer = new BinaryWriter(file);
         // The file holds only this 4-byte int, the format Load reads back.
-        writer.Write((int)configData.language);
+        writer.Write((int)Config.language);
         writer.Flush();
         file.Close();
     }
@@ -105,10 +98,4 @@ public class Config
     {
         Config.language = newLanguage;
     }
-}
-
-[Serializable]
-class ConfigData
-{
-    public Language language;
 }

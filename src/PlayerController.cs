@@ -744,7 +744,7 @@ public class PlayerController : MonoBehaviour, TrafficLigtSwitchEventHandler, Ca
 				x = targetX;
 				y = transform.position.z;
 			} else {
-				float k = (float)Mathf.Tan ((90 - targetAngle) * Mathf.PI / 180);
+				float k = Mathf.Tan ((90 - targetAngle) * Mathf.PI / 180);
 				float b = targetY - k * targetX;
 				x = transform.position.x;
 				y = k * x + b;
