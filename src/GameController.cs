@@ -369,10 +369,6 @@ public class GameController : MonoBehaviour
         unloadedSceneNameIdx = -1;
 
         unloadSceneNameList = sceneToUnloadListList[placeIdx];
-
-        if (debug)
-            for (int i = 0; i < unloadSceneNameList.Length; ++ i) {
-			}
     }
 
     /// <summary>

@@ -62,14 +62,10 @@ public class RoundaboutCrossroadController : MonoBehaviour {
   /// Any car entering the sector stops every approaching car not already queued.
   /// </summary>
   public void OnCarAreaEnter(int index, Car car) {
-    if (debug) {
-    }
     // insert all approaching car In pendingList
     for (int i=0; i < approachingCarListList[index].Count; i++) {
       Car approachingCar = approachingCarListList[index][i];
       if (!pendingCarListList[index].Contains(approachingCar)) {
-        if (debug) {
-        }
         approachingCar.StopByPoint(GetStopPoint(index));
         pendingCarListList[index].Add(approachingCar);
       }
@@ -77,12 +73,8 @@ public class RoundaboutCrossroadController : MonoBehaviour {
   }
 
   public void OnCarAreaExit(int index, Car car) {
-    if (debug) {
-    }
     // Only one waiting car is released per exit, and only once the sector is empty.
     if (pendingCarListList[index].Count > 0 && areaList[index].IsEmpty()) {
-      if (debug) {
-      }
       // Resume first car
       pendingCarListList[index][0].StartMoving();
       pendingCarListList[index].RemoveAt(0);
@@ -90,9 +82,6 @@ public class RoundaboutCrossroadController : MonoBehaviour {
   }
 
   public void OnCarEnter(int roadIdx, Car car) {
-    if (debug) {
-    }
-
     approachingCarListList[roadIdx].Add(car);
     // An arriving car queues only if the sector is already occupied.
     if (!areaList[roadIdx].IsEmpty()) {
@@ -105,9 +94,6 @@ public class RoundaboutCrossroadController : MonoBehaviour {
   /// Leaving the approach zone does not remove the car from the pending list.
   /// </summary>
   public void OnCarExit(int roadIdx, Car car) {
-    if (debug) {
-    }
-
     approachingCarListList[roadIdx].Remove(car);
   }
 

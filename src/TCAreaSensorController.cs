@@ -27,8 +27,6 @@ public class TCAreaSensorController : MonoBehaviour {
   /// </summary>
   void OnTriggerEnter(Collider other) {
     if (other.CompareTag("Car") || other.CompareTag("Player")) {
-      if (debug) {
-      }
       Car car = other.GetComponent<Car>();
 
       // add car to the list of near to crossroad cars (sorted by distance to Crossroad)
@@ -44,8 +42,6 @@ public class TCAreaSensorController : MonoBehaviour {
 
   void OnTriggerExit(Collider other) {
     if (other.CompareTag("Car") || other.CompareTag("Player")) {
-      if (debug) {
-      }
       Car car = other.GetComponent<Car>();
 
       // Remove from the list of near to crossroad cars
