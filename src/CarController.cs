@@ -249,12 +249,12 @@ public class CarController : MonoBehaviour, Car, TrafficLigtSwitchEventHandler
             Car car = other.GetComponent<Car>();
 
             // проверить, впереди нас или позади.
-            float dot1 = Vector3.Angle(transform.forward, new Vector3(car.GetPosition().x - transform.position.x,
+            float angleToCar = Vector3.Angle(transform.forward, new Vector3(car.GetPosition().x - transform.position.x,
             car.GetPosition().y - transform.position.y, car.GetPosition().z - transform.position.z));
-            float dot2 = Vector3.Angle(car.GetForward(), new Vector3(transform.position.x - car.GetPosition().x,
+            float angleFromCar = Vector3.Angle(car.GetForward(), new Vector3(transform.position.x - car.GetPosition().x,
             transform.position.y - car.GetPosition().y, transform.position.z - car.GetPosition().z));
 
-            if (dot1 < dot2) // нас впереди
+            if (angleToCar < angleFromCar) // нас впереди
             {
                 speed = 0;
                 currentEngineForce = 0;
@@ -553,7 +553,7 @@ public class CarController : MonoBehaviour, Car, TrafficLigtSwitchEventHandler
         // angle β, r = tangent / tan(β/2): tangent 10 with β = 90° gives r = 10 and an arc length
         // of π·10·90/180 ≈ 15.7.
         katet = Vector2.Distance(new Vector2(x1, y1), new Vector2(x, y));
-        radius = (katet) / Mathf.Tan(Mathf.Abs(beta) * Mathf.Deg2Rad / 2);
+        radius = katet / Mathf.Tan(Mathf.Abs(beta) * Mathf.Deg2Rad / 2);
         pathLen = Mathf.PI * radius * Mathf.Abs(beta) / 180;
         totalPathLen = pathLen;
     }
